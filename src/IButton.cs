@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Common click entry point for buttons.
+/// </summary>
+interface IButton
+{
+    void OnMouseDown();
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class PauseButton : MonoBehaviour
+{
+	public PauseGameHandler pauseHandler;
+	
+	void OnMouseDown ()
+	{
+		if (!MobileGlobal.levelFinished) {
+			pauseHandler.PauseGame();
+		}
+	}
+	
+	/// <summary>
+	/// Going to background pauses only when not already paused, since PauseGame toggles.
+	/// </summary>
+	void OnApplicationPause (bool pause)
+	{
+		if (pause && !MobileGlobal.pausedGame && !MobileGlobal.levelEnded) {
+			pauseHandler.PauseGame();
+		}
+	}
+	
+	void Update ()
+	{
+		if (!MobileGlobal.levelEnded && Input.GetKeyDown(KeyCode.Escape)) {
+			pauseHandler.PauseGame();
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class PauseResumeButton : MonoBehaviour
+{
+	public PauseGameHandler pauseHandler;
+	
+	void OnMouseDown ()
+	{
+		SoundManager.PlaySound(SoundManager.clipGenericClick, transform);
+		// The button's behaviour is chosen by its name containing Resume, Retry or Menu.
+		if (name.Contains("Resume")) {
+			pauseHandler.PauseGame();
+		} else if (name.Contains("Retry")) {
+			pauseHandler.Retry();
+		} else if (name.Contains("Menu")) {
+			SoundManager.PlaySound(SoundManager.clipGenericClick, transform);
+			// Time runs again before leaving so the menu scene isn't frozen.
+			Time.timeScale = 1;
+			StartCoroutine(SceneChanger.ChangeScene("0.3 - Menu" + (MobileStats.currentTier + 1).ToString()));
+		}
+	}
+	
+	void Update ()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape) && name.Contains("Resume")) {
+			// Escape closes the pause window through the handler two levels up, and only from the
+			// Resume button.
+			transform.parent.parent.SendMessage("PauseGame", SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Resets the speaker mode once per run, because the static flag survives scene loads.
+/// </summary>
+public class StarterSlotSelect : MonoBehaviour 
+{
+    static bool hasDoneIt = false;
+
+    public void Awake() 
+    {
+        StartCoroutine(DoIt());
+    }
+
+    IEnumerator DoIt() {
+        if (!hasDoneIt) {
+            hasDoneIt = true;
+            // The switch is deferred to the end of the first frame.
+            yield return new WaitForEndOfFrame();
+            AudioSettings.speakerMode = AudioSpeakerMode.Raw;
+            // Setting a different mode first forces a real change even if Mono was already set.
+            AudioSettings.speakerMode = AudioSpeakerMode.Mono;
+        }
+    }
+}

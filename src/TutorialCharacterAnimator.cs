@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no code; attaching it adds no behaviour.
+/// </summary>
+public class TutorialCharacterAnimator : MonoBehaviour {
+}

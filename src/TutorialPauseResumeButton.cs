@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class TutorialPauseResumeButton : MonoBehaviour {
+
+	// Update is called once per frame
+	void Update ()
+	{
+		// The back key acts only on the object whose name contains "Resume", but the click sound
+		// plays on every button.
+		if( Input.GetKeyDown( KeyCode.Escape ) )
+		{
+			SoundManager.PlaySound( SoundManager.clipGenericClick, transform );
+			
+			if(this.name.Contains("Resume") == true)
+				this.transform.parent.parent.SendMessage("PauseGame", SendMessageOptions.DontRequireReceiver);
+		}
+	}
+	
+	void OnMouseDown()
+	{
+		SoundManager.PlaySound( SoundManager.clipGenericClick, transform );
+
+		// The object's name picks the action; a grandparent without a matching receiver makes the
+		// tap silent.
+		if(this.name.Contains("Resume") == true)
+			this.transform.parent.parent.SendMessage("PauseGame", SendMessageOptions.DontRequireReceiver);
+		
+		else if(this.name.Contains("Retry") == true)
+		{				
+			// Resets the skill and potions to their starting values before the retry.
+			PlayerStats.skillBasicName = "Slash";
+			MobileStats.potions = 5;
+			
+			this.transform.parent.parent.SendMessage("Retry", SendMessageOptions.DontRequireReceiver);
+		}
+		
+		else if(this.name.Contains("Menu") == true)
+		{
+			SoundManager.PlaySound( SoundManager.clipGenericClick, transform );
+		}
+	}
+}
