@@ -192,9 +192,11 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		internal int value;
-		// Layers 0-7 are Unity's built-in ones; the game's own start at 8.
+		// The project's layers: 0-7 are Unity's built-in ones; the scripts test Player 10, Enemy 11
+		// and Boss 23 by number.
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
-			"GUILayer", "Enemy", "Boss", "Ground", "ScrollDetector", "Stealth", "TargetGround", "Player" };
+			"GUILayer", "Ground", "Player", "Enemy", "ScrollDetector", "Stealth", "TargetGround", "", "", "", "", "",
+			"PlayerAttack", "EnemyAttack", "", "Boss" };
 		public static int NameToLayer(string layerName) { return Array.IndexOf(names, layerName); }
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { LayerMask m; m.value = v; return m; }

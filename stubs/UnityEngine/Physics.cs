@@ -98,6 +98,15 @@ namespace UnityEngine
 			return amin.x <= bmax.x && bmin.x <= amax.x && amin.y <= bmax.y && bmin.y <= amax.y && amin.z <= bmax.z && bmin.z <= amax.z;
 		}
 
+		// The project's layer collision matrix: the player's attacks pass through the player, the
+		// enemies' attacks through enemies and bosses.
+		static bool Ignored(int a, int b)
+		{
+			int attack = LayerMask.NameToLayer("PlayerAttack"), enemyAttack = LayerMask.NameToLayer("EnemyAttack");
+			return (a == attack && b == 10) || (b == attack && a == 10) ||
+				(a == enemyAttack && (b == 11 || b == 23)) || (b == enemyAttack && (a == 11 || a == 23));
+		}
+
 		static bool Related(Transform a, Transform b)
 		{
 			for (Transform t = a; t != null; t = t.parent) if (t == b) return true;
@@ -115,7 +124,7 @@ namespace UnityEngine
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
-					if (!Related(all[i].transform, all[j].transform) && Overlap(all[i], all[j]))
+					if (!Ignored(all[i].gameObject.layer, all[j].gameObject.layer) && !Related(all[i].transform, all[j].transform) && Overlap(all[i], all[j]))
 						now.Add(Tuple.Create(all[i], all[j]));
 			foreach (var pair in now)
 			{
