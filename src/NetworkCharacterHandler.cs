@@ -59,6 +59,7 @@ public class NetworkCharacterHandler : MonoBehaviour
 		skillHandler.PlaceholderDamageFront = placeholderDamageFront;
 		skillHandler.PlaceholderSpellHand = placeholderSpellHand;
 		skillHandler.ClipOnCooldown = clipSkillOnCooldown;	
+		skillHandler.intController = GameObject.Find("GUICamera").GetComponent<InterfaceController>();
 	}
 	
 	/// <summary>
@@ -82,6 +83,7 @@ public class NetworkCharacterHandler : MonoBehaviour
 		// copies lose all local control and only follow received state.
 		if (networkView.isMine) {
 			Camera.main.GetComponent<CameraSmoothFollow>().TargetTransform = myTransform;
+			skillHandler.intController.healthHandler = GetComponent<HealthHandler>();
 			myGameObject.GetComponent<NetworkInterpolatedTransform>().enabled = false;
 			myGameObject.GetComponent<NetworkAnimationSync>().enabled = false;
 		}

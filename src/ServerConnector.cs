@@ -9,9 +9,10 @@ public class ServerConnector : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Joins with the fixed host, port and password that ServerStarter uses.
+	/// Joins the host named by GAME_SERVER_ADDRESS (default localhost, this machine) with the port
+	/// and password that ServerStarter uses.
 	/// </summary>
 	void OnMouseDown () {
-		serverHandler.ConnectToServer("192.168.1.40",25000,"teste");
+		serverHandler.ConnectToServer(System.Environment.GetEnvironmentVariable("GAME_SERVER_ADDRESS") ?? "localhost",25000,"teste");
 	}
 }

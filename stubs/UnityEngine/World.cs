@@ -88,6 +88,7 @@ namespace UnityEngine
 
 		internal static void Deactivate(GameObject go)
 		{
+			foreach (Coroutine c in coroutines) if ((object)c.owner != null && c.owner.owner == go) c.done = true;
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour mb && mb.awoken && mb.isEnabled) Call(mb, "OnDisable");
 		}
