@@ -20,11 +20,4 @@ public class PauseButton : MonoBehaviour
 			pauseHandler.PauseGame();
 		}
 	}
-	
-	void Update ()
-	{
-		if (!MobileGlobal.levelEnded && Input.GetKeyDown(KeyCode.Escape)) {
-			pauseHandler.PauseGame();
-		}
-	}
 }

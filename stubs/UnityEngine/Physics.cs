@@ -98,12 +98,13 @@ namespace UnityEngine
 			return amin.x <= bmax.x && bmin.x <= amax.x && amin.y <= bmax.y && bmin.y <= amax.y && amin.z <= bmax.z && bmin.z <= amax.z;
 		}
 
-		// The project's layer collision matrix: the player's attacks pass through the player, the
-		// enemies' attacks through enemies and bosses.
+		// The project's layer collision matrix: the player's attacks pass through the player and
+		// each other (Rockburst's rocks leave the hand together), the enemies' attacks through
+		// enemies and bosses.
 		static bool Ignored(int a, int b)
 		{
 			int attack = LayerMask.NameToLayer("PlayerAttack"), enemyAttack = LayerMask.NameToLayer("EnemyAttack");
-			return (a == attack && b == 10) || (b == attack && a == 10) ||
+			return (a == attack && (b == 10 || b == attack)) || (b == attack && a == 10) ||
 				(a == enemyAttack && (b == 11 || b == 23)) || (b == enemyAttack && (a == 11 || a == 23));
 		}
 

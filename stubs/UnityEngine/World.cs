@@ -146,7 +146,7 @@ namespace UnityEngine
 			{
 				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
 				foreach (Component c in go.components.ToArray()) DestroyNow(c);
-				go.destroyed = true;
+				go.destroyed = go.transform.destroyed = true;
 				go.transform.SetParent(null);
 				objects.Remove(go);
 				return;
@@ -315,6 +315,26 @@ namespace UnityEngine
 		public static void SetTouches(params Touch[] touches) { Input.touches = touches; }
 		public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
 		public static void SendApplicationPause(bool paused) { World.Broadcast("OnApplicationPause", paused, true); }
+
+		// A prefab asset, as a scene's Inspector field points at one: the object, built switched off,
+		// and its children leave the scene (never awakened, not found), and it is switched on, so
+		// Instantiate makes live copies of it.
+		public static GameObject MakeAsset(GameObject go)
+		{
+			World.objects.Remove(go);
+			go.inScene = false;
+			go.activeSelf = true;
+			foreach (Transform child in go.transform) MakeAsset(child.gameObject);
+			return go;
+		}
+
+		// A collider's Inspector values, which a scene file holds and the scripts never set.
+		public static Collider SetCollider(Collider collider, Vector3 size, bool isTrigger)
+		{
+			collider.size = size;
+			collider.isTrigger = isTrigger;
+			return collider;
+		}
 
 		// What another peer's Network.Instantiate makes here: a copy this peer does not own.
 		public static Object NetworkInstantiateRemote(Object prefab, Vector3 position, Quaternion rotation)

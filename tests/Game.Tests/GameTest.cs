@@ -17,6 +17,13 @@ public abstract class GameTest
 	{
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", PrefsFile);
 		File.Delete(PrefsFile);
+		NewRun();
+	}
+
+	// The next start of the game on the same prefs file: the world and unsaved prefs dropped, the
+	// file re-read, the game's statics back to their start values.
+	protected static void NewRun()
+	{
 		EngineHost.Reset();
 		foreach (Type type in typeof(MobileGlobal).Assembly.GetTypes())
 		{
@@ -33,10 +40,15 @@ public abstract class GameTest
 		}
 	}
 
-	protected static GameObject Make(string name, params Type[] components)
+	// A scene object as a scene holds it: components added and Inspector fields set while it is
+	// off, then switched on, so Awake finds its fields in place.
+	protected internal static GameObject Build(string name, Action<GameObject> setup, Transform parent = null)
 	{
 		GameObject go = new GameObject(name);
-		foreach (Type t in components) go.AddComponent(t.Name);
+		go.active = false;
+		if (parent != null) go.transform.parent = parent;
+		setup(go);
+		go.active = true;
 		return go;
 	}
 

@@ -6,23 +6,12 @@ public class SoundTests : GameTest
 	[Fact]
 	public void FxAndMusicSwitchOffAndOnAndSourcesFollow()
 	{
-		GameObject fxSwitch = new GameObject("SoundFX"), display = new GameObject("Display");
-		fxSwitch.active = false;
-		fxSwitch.AddComponent<SoundSwitch>().switchDisplay = display;
-		fxSwitch.active = true;
-		GameObject musicSwitch = new GameObject("SoundMusic");
-		musicSwitch.active = false;
-		musicSwitch.AddComponent<SoundSwitch>().switchDisplay = new GameObject("MusicDisplay");
-		musicSwitch.active = true;
-		GameObject music = new GameObject("Music");
-		music.active = false;
-		SoundMusicBehaviour musicBehaviour = music.AddComponent<SoundMusicBehaviour>();
-		musicBehaviour.audioSrc = music.AddComponent<AudioSource>();
-		music.active = true;
-		GameObject fx = new GameObject("Fx");
-		fx.active = false;
-		fx.AddComponent<SoundFXBehaviour>().audioSrc = fx.AddComponent<AudioSource>();
-		fx.active = true;
+		GameObject display = new GameObject("Display");
+		GameObject fxSwitch = Build("SoundFX", go => go.AddComponent<SoundSwitch>().switchDisplay = display);
+		GameObject musicSwitch = Build("SoundMusic", go => go.AddComponent<SoundSwitch>().switchDisplay = new GameObject("MusicDisplay"));
+		GameObject music = Build("Music", go => go.AddComponent<SoundMusicBehaviour>().audioSrc = go.AddComponent<AudioSource>());
+		GameObject fx = Build("Fx", go => go.AddComponent<SoundFXBehaviour>().audioSrc = go.AddComponent<AudioSource>());
+		SoundMusicBehaviour musicBehaviour = music.GetComponent<SoundMusicBehaviour>();
 		EngineHost.Frame();
 
 		Tap(fxSwitch);

@@ -1,0 +1,115 @@
+using UnityEngine;
+using Xunit;
+
+public class MultiplayerTests : GameTest
+{
+	static readonly Vector3[] Respawns = { new Vector3(10, 0, 5), new Vector3(-10, 0, 5) };
+
+	// The multiplayer menu: its starter, the GUI camera, the peer's ServerHandler and the buttons.
+	static GameObject BuildMenu()
+	{
+		Build("GUICamera", go => go.AddComponent<Camera>());
+		Build("Starter", go => go.AddComponent<StarterMenu>());
+		Build("ServerHandler", go => { go.AddComponent<NetworkView>(); go.AddComponent<ServerHandler>(); });
+		Build("Join", go => go.AddComponent<ServerConnector>());
+		Build("Start", go => go.AddComponent<ServerStartGame>());
+		return Build("Host", go => go.AddComponent<ServerStarter>());
+	}
+
+	// Scene "17": the HUD camera, the follow camera, the ground, the respawn points and the network
+	// starter.
+	static void BuildLevel17()
+	{
+		GameObject hud = new GameObject("Hud");
+		Build("GUICamera", go =>
+		{
+			go.AddComponent<Camera>();
+			InterfaceController ic = go.AddComponent<InterfaceController>();
+			ic.charGuiContainer = ic.padGuiContainer = ic.skillGuiContainer = ic.pauseGuiContainer = ic.potionContainer = ic.enemiesContainer = ic.autocastDisplay = hud.transform;
+			ic.cooldownHolders = new Transform[4];
+			ic.skillHolders = new Transform[4];
+			ic.healthHolder = ic.healthHolderTrans = hud.AddComponent<Renderer>();
+			ic.charLevel = ic.potionQuantity = ic.enemiesCounter = hud.AddComponent<TextMesh>();
+			ic.movementPad = hud;
+		});
+		Build("MainCamera", go => { go.tag = "MainCamera"; go.AddComponent<Camera>(); go.AddComponent<CameraSmoothFollow>(); });
+		Build("Ground", go => { go.AddComponent<Collider>(); go.transform.position = new Vector3(0, -3.5f, 0); go.transform.localScale = new Vector3(100, 1, 100); });
+		Transform areas = new GameObject("RespawnAreas").transform;
+		foreach (Vector3 at in Respawns) Build("Respawn", go => go.transform.position = at, areas);
+		Build("Starter", go => go.AddComponent<StarterNetworkGame>());
+	}
+
+	// Hosts from the menu and starts the game: every peer loads "17" and spawns its player there.
+	static GameObject HostAndStart()
+	{
+		EngineHost.LevelLoaded = name => { if (name == "17") BuildLevel17(); };
+		Tap(BuildMenu());
+		EngineHost.Frame();
+		Tap(GameObject.Find("Start"));
+		EngineHost.Run(1f);
+		return GameObject.Find("SorinNetwork(Clone)");
+	}
+
+	[Fact]
+	public void HostingAndStartingLoadsLevel17WhereThePlayerSpawnsAndTheCameraFollows()
+	{
+		GameObject player = HostAndStart();
+		Assert.Equal(NetworkPeerType.Server, Network.peerType);
+		Assert.Equal(new[] { "17" }, EngineHost.LoadedLevels.ToArray());
+		Assert.True(player.GetComponent<NetworkView>().isMine);
+		Assert.False(player.GetComponent<NetworkInterpolatedTransform>().enabled);
+		Assert.Contains(player.transform.position, Respawns);
+		player.transform.position += new Vector3(5, 0, 0);
+		EngineHost.Frame();
+		Assert.Equal(player.transform.position + new Vector3(0, 20, -20), GameObject.Find("MainCamera").transform.position);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void JoiningUsesTheAddressSettingAndAConnectedPeerDoesNotHost()
+	{
+		GameObject host = BuildMenu();
+		string setting = System.Environment.GetEnvironmentVariable("GAME_SERVER_ADDRESS");
+		System.Environment.SetEnvironmentVariable("GAME_SERVER_ADDRESS", "elsewhere.invalid");
+		Tap(GameObject.Find("Join"));
+		System.Environment.SetEnvironmentVariable("GAME_SERVER_ADDRESS", setting);
+		Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
+		Assert.Contains(EngineHost.Log, line => line.Contains("elsewhere.invalid:25000"));
+
+		Tap(GameObject.Find("Join"));
+		Tap(host);
+		Assert.Equal(NetworkPeerType.Client, Network.peerType);
+		Assert.Equal("Client", EngineHost.Log[EngineHost.Log.Count - 1]);
+	}
+
+	[Fact]
+	public void RemoteCopyFollowsTheOwnersSerializedPositionAndAnimation()
+	{
+		GameObject owner = HostAndStart();
+		GameObject remote = (GameObject)EngineHost.NetworkInstantiateRemote(Resources.Load("SorinNetwork"), Vector3.zero, Quaternion.identity);
+		EngineHost.Frame();
+		Assert.Equal("SorinNetwork(Clone)Remote", remote.name);
+		Assert.Null(remote.GetComponent<CharacterMover>());
+		for (int i = 0; i < 3; i++)
+		{
+			EngineHost.SyncNetworkView(owner, remote);
+			EngineHost.Frame();
+		}
+		Assert.True(remote.GetComponent<Animation>().IsPlaying("idle"));
+		Assert.False(remote.GetComponent<Animation>().IsPlaying("falling"));
+
+		// Then the owner moves 1 unit a frame through the air (falling); the remote shows it 0.1 s late.
+		for (int x = 1; x <= 30; x++)
+		{
+			owner.transform.position = new Vector3(x, 20, 0);
+			EngineHost.SyncNetworkView(owner, remote);
+			EngineHost.Frame();
+		}
+		Assert.InRange(remote.transform.position.x, 24.5f, 25.5f);
+		Assert.Equal(20f, remote.transform.position.y);
+		Assert.True(remote.GetComponent<Animation>().IsPlaying("falling"));
+		EngineHost.Run(0.2f);
+		Assert.Equal(owner.transform.position, remote.transform.position);
+		AssertNoErrors();
+	}
+}

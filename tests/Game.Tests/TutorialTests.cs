@@ -1,0 +1,443 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Jobs 17 (level tutorial) and 18 (menu, shop and skill tutorials).
+public class TutorialTests : GameTest
+{
+	GameObject player, guiCamera;
+	GameObject[] steps;
+	Transform spawns;
+	StatusDisplay status;
+
+	static GameObject Child(string name, Transform parent, int x = 0, string layer = "Default")
+	{
+		return LevelScene.Child(name, parent, new Vector3(x, 0, 0), LayerMask.NameToLayer(layer));
+	}
+
+	static T Child<T>(string name, Transform parent) where T : Component { return Child(name, parent).AddComponent<T>(); }
+
+	// A touch target of the HUD: a collider on the GUI layer.
+	static GameObject Button(string name, Transform parent, Vector3 size, int x = 0)
+	{
+		GameObject go = Child(name, parent, x, "GUILayer");
+		EngineHost.SetCollider(go.AddComponent<Collider>(), size, false);
+		return go;
+	}
+
+	// The step objects of a tutorial, one shown at a time; those listed in taps carry a button
+	// T that leads to the next step.
+	static GameObject[] Steps<T>(int count, Transform parent, params int[] taps) where T : Component
+	{
+		GameObject[] steps = new GameObject[count];
+		for (int i = 0; i < count; i++)
+		{
+			steps[i] = Child("Step" + i, parent);
+			if (Array.IndexOf(taps, i) >= 0) typeof(T).GetField("step").SetValue(Child<T>("Tap", steps[i].transform), i + 1);
+		}
+		return steps;
+	}
+
+	// A scene object carrying T, with a child for each of its label, renderer and object fields.
+	static T Panel<T>(string name, Transform parent) where T : Component
+	{
+		return Build(name, go =>
+		{
+			T panel = go.AddComponent<T>();
+			foreach (FieldInfo f in typeof(T).GetFields())
+			{
+				if (f.FieldType == typeof(TextMesh) || f.FieldType == typeof(Renderer)) f.SetValue(panel, Child(f.Name, go.transform).AddComponent(f.FieldType.Name));
+				else if (f.FieldType == typeof(GameObject)) f.SetValue(panel, Child(f.Name, go.transform));
+			}
+		}, parent).GetComponent<T>();
+	}
+
+	// A menu-like scene's starter, and the player as the level tutorial leaves them.
+	static void MenuScene(float gold)
+	{
+		SaveGame.slotChosen = "Slot1";
+		SaveGame.Load();
+		PlayerStats.playerLevel = 3;
+		PlayerStats.gold = gold;
+		Build("GUICamera", go => go.AddComponent<Camera>());
+		Build("Starter", go => go.AddComponent<StarterMenu>());
+	}
+
+	// The button that leaves a shop tutorial for the menu at its last step.
+	static GameObject Leave(GameObject[] steps)
+	{
+		TutorialSceneChangeCaller leave = Child("Back", steps[steps.Length - 1].transform).AddComponent<TutorialSceneChangeCaller>();
+		leave.levelToLoad = "0.3 - Menu";
+		leave.isGoingToMenu = true;
+		leave.tutorialStepRequired = new[] { steps.Length - 1 };
+		return leave.gameObject;
+	}
+
+	// The tutorial level scene "00" as the host builds it: the HUD with its pause window, finish
+	// screen and the tutorial's step objects, the cameras, the ground, the player, the spawn areas and
+	// "Required-Scripts-Tutorial".
+	void BuildTutorialLevel()
+	{
+		guiCamera = Build("GUICamera", gui =>
+		{
+			Transform t = gui.transform;
+			t.position = new Vector3(0, 500, 0);
+			gui.AddComponent<Camera>();
+			InterfaceController hud = gui.AddComponent<InterfaceController>();
+			hud.charGuiContainer = Child("CharGui", t).transform;
+			hud.padGuiContainer = Child("PadGui", t).transform;
+			hud.skillGuiContainer = Child("SkillGui", t).transform;
+			hud.pauseGuiContainer = Child("PauseGui", t).transform;
+			hud.potionContainer = Child("Potions", t).transform;
+			hud.enemiesContainer = Child("Enemies", t).transform;
+			hud.autocastDisplay = Child("Autocast", t).transform;
+			hud.cooldownHolders = new Transform[4];
+			hud.skillHolders = new Transform[4];
+			for (int i = 0; i < 4; i++)
+			{
+				hud.skillHolders[i] = Button("Skill" + (i + 1), hud.skillGuiContainer, Vector3.one, -2 * i).transform;
+				hud.skillHolders[i].gameObject.AddComponent<Renderer>();
+				hud.cooldownHolders[i] = Child<Renderer>("Cooldown" + (i + 1), hud.skillHolders[i]).transform;
+			}
+			hud.healthHolder = Child<Renderer>("Health", hud.charGuiContainer);
+			hud.healthHolderTrans = Child<Renderer>("HealthTrans", hud.charGuiContainer);
+			hud.charLevel = Child<TextMesh>("Level", hud.charGuiContainer);
+			hud.potionQuantity = Child<TextMesh>("PotionCount", hud.potionContainer);
+			hud.enemiesCounter = Child<TextMesh>("EnemyCount", hud.enemiesContainer);
+			hud.movementPad = Child("Pad", hud.padGuiContainer);
+			Button("PadLimit", hud.padGuiContainer, new Vector3(3, 3, 0.01f)).tag = "PadLimit";
+			// Behind every button: a touch that lands here aims a skill at the ground.
+			Button("ScreenCollider", t, new Vector3(60, 40, 0.01f)).transform.localPosition = new Vector3(0, 0, 20);
+
+			Build("PauseHolder", go =>
+			{
+				GameObject window = go.AddComponent<PauseGameHandler>().pauseWindow = Child("PauseWindow", go.transform);
+				foreach (string button in new[] { "Resume", "Retry", "Menu" })
+					Child<TutorialPauseResumeButton>(button + "Button", window.transform);
+			}, t);
+
+			Build("LevelFinishHolder", go =>
+			{
+				status = hud.levelFinisher = go.AddComponent<StatusDisplay>();
+				Transform w = (status.window = Child("Window", go.transform)).transform;
+				status.resultText = Child<TextMesh>("Result", w);
+				status.goldText = Child<TextMesh>("Gold", w);
+				status.diamondText = Child<TextMesh>("Diamonds", w);
+				status.experienceText = Child<TextMesh>("Experience", w);
+				status.levelUpText = Child<TextMesh>("LevelUp", w);
+				status.unlockText = Child<TextMesh>("Unlock", w);
+			}, t);
+
+			steps = Steps<TutorialTapStep>(19, t, 0, 1, 2, 4, 6, 7, 8, 11, 13, 17);
+			Child<TutorialMouseUsePotion>("Potion", steps[12].transform);
+			Child<TutorialGameNextButton>("Next", steps[18].transform);
+		});
+
+		Build("MainCamera", go =>
+		{
+			go.tag = "MainCamera";
+			go.transform.eulerAngles = new Vector3(45, 0, 0);
+			go.AddComponent<Camera>();
+			go.AddComponent<CameraSmoothFollow>();
+		});
+		// The floor the feet stand on and the plane skills are aimed at, both topped at y = 0.
+		foreach (string layer in new[] { "Ground", "TargetGround" })
+		{
+			GameObject ground = Child(layer, null, 0, layer);
+			ground.transform.position = new Vector3(0, -0.5f, 0);
+			ground.transform.localScale = new Vector3(400, 1, 400);
+			ground.AddComponent<Collider>();
+		}
+
+		player = Build("Sorin", go =>
+		{
+			Transform t = go.transform;
+			go.layer = 10;
+			t.position = LevelScene.PlayerStart;
+			go.AddComponent<Rigidbody>();
+			go.AddComponent<CapsuleCollider>();
+			go.AddComponent<Animation>();
+			go.AddComponent<PlayerHealthHandler>();
+			LevelScene.Trigger(LevelScene.Child("GroundChecker", t, new Vector3(0, -3.35f, 0))).gameObject.AddComponent<GroundChecker>();
+			Child<TimedTrailRenderer>("Trail", t);
+			CharacterHandler character = go.AddComponent<CharacterHandler>();
+			character.movementSpeed = 10;
+			character.shadow = Child("Shadow", t);
+			character.torsoTransform = character.placeholderDamageFront = character.placeholderSpellHand = Child("Torso", t).transform;
+			character.mainHandTransform = character.offHandTransform = Child("Hand", t).transform;
+			character.skillAreaPrefab = EngineHost.MakeAsset(new GameObject("skillArea"));
+			character.damageCollider = MobileGlobal.damageCollider;
+		});
+
+		spawns = Build("Respawn-Areas-Desert", go =>
+		{
+			for (int i = 0; i < 3; i++) Child("Spawn" + i, go.transform, 10 * i).transform.position += new Vector3(0, 3.35f, 40);
+		}).transform;
+
+		Build("Required-Scripts-Tutorial", go =>
+		{
+			go.AddComponent<LevelHandler>().levelNumber = 0;
+			TutorialLevelHandler handler = go.AddComponent<TutorialLevelHandler>();
+			handler.tutorialSteps = steps;
+			handler.tutorialBasicSoldier = LevelScene.Enemy("Soldier", 30, 0);
+			handler.tutorialBasicLancer = LevelScene.Enemy("Lancer", 30, 0);
+			go.AddComponent<TutorialCharacterHandler>().playerTransform = player.transform;
+			go.AddComponent<StarterTutorialLevel>().levelStarter = Child("LevelStarter", guiCamera.transform);
+		});
+	}
+
+	// One frame with a finger on a HUD object, or on a ground point seen through the main camera.
+	void Touch(Vector3 world, bool gui, TouchPhase phase = TouchPhase.Began)
+	{
+		LevelScene.Touch(gui ? guiCamera.GetComponent<Camera>() : Camera.main, world, phase);
+	}
+
+	// Taps the button of the step on screen.
+	void TapStep() { foreach (Transform button in steps[TutorialGlobal.currentStep].transform) Tap(button.gameObject); }
+
+	// Kills the enemies standing on the spawn points.
+	void KillEnemies()
+	{
+		foreach (Transform spawn in spawns)
+			foreach (Collider enemy in Physics.OverlapSphere(spawn.position, 1, 1 << 11)) enemy.GetComponent<HealthHandler>().TakeDamage(1000);
+		EngineHost.Run(1.5f);
+	}
+
+	[Fact]
+	public void LevelTutorialStepsAdvanceOnTapsAndTrackedActionsThenFinishAndGoToTheMenuTutorial()
+	{
+		SaveGame.slotChosen = "Slot1";
+		SaveGame.Load();
+		EngineHost.LevelLoaded = name => { if (name == "00") BuildTutorialLevel(); };
+		// "_Tutorial Intro": the story animation, skipped by a tap.
+		Build("GUICamera", go => go.AddComponent<Camera>());
+		Build("Starter", go => go.AddComponent<StarterMenu>());
+		GameObject intro = Build("Intro", go => go.AddComponent<Animation>());
+		Tap(Child<TutorialIntroScript>("Skip", intro.transform).gameObject);
+		EngineHost.Run(1f);
+		Assert.Equal("00", Application.loadedLevelName);
+		Assert.True(steps[0].active && !steps[1].active);
+
+		for (int i = 1; i <= 3; i++) TapStep();
+		Assert.Equal(3, TutorialGlobal.currentStep);
+		Vector3 pad = guiCamera.GetComponent<InterfaceController>().padGuiContainer.position;
+		Touch(pad + new Vector3(1, 0, 0), true);
+		EngineHost.Run(8f);
+		Assert.Equal(4, TutorialGlobal.currentStep);
+		Touch(pad, true, TouchPhase.Ended);
+
+		TapStep();
+		Assert.Equal(5, TutorialGlobal.currentStep);
+		Transform skill1 = GameObject.Find("Skill1").transform;
+		Touch(skill1.position, true);
+		EngineHost.Run(0.5f);
+		Assert.Equal(6, TutorialGlobal.currentStep);
+
+		for (int i = 7; i <= 9; i++) TapStep();
+		EngineHost.Run(2f);
+		Assert.NotNull(player.GetComponent<SkillFrostbolt>());
+		Assert.Equal(9, TutorialGlobal.currentStep);
+		Touch(skill1.position, true);
+		EngineHost.Run(0.5f);
+		Assert.Equal(10, TutorialGlobal.currentStep);
+		Touch(player.transform.position + new Vector3(0, -3.35f, 10), false);
+		EngineHost.Run(2f);
+		Assert.Equal(11, TutorialGlobal.currentStep);
+
+		TapStep();
+		EngineHost.Run(0.5f);
+		Assert.True(MobileGlobal.healthHandler.health < MobileGlobal.healthHandler.maxHealth);
+		TapStep();
+		Assert.Equal(13, TutorialGlobal.currentStep);
+		Assert.Equal(4, MobileStats.potions);
+		EngineHost.Run(0.5f);
+
+		TapStep();
+		EngineHost.Run(0.5f);
+		KillEnemies();
+		Assert.Equal(15, TutorialGlobal.currentStep);
+		KillEnemies();
+		Assert.Equal(16, TutorialGlobal.currentStep);
+		KillEnemies();
+		Assert.Equal(17, TutorialGlobal.currentStep);
+		Assert.True(MobileGlobal.levelFinished);
+		Assert.Equal(0, PlayerPrefs.GetInt("Slot1FirstTimePlaying", 1));
+
+		// The tip pops up again, and its tap shows the whole finish screen at once.
+		EngineHost.Run(1f);
+		TapStep();
+		Assert.Equal("Level Up!", status.levelUpText.text);
+		Assert.NotEqual("", status.unlockText.text);
+		TapStep();
+		EngineHost.Run(1f);
+		Assert.Equal("_Tutorial Menu", Application.loadedLevelName);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void MenuTutorialAdvancesOnTapsAndAtItsEndOpensOptionsClearsFirstTimeMenuAndGoesToTheMenu()
+	{
+		MenuScene(0);
+		GameObject options = new GameObject("OptionsWindow");
+		Build("Tutorial", go => go.AddComponent<TutorialMenuHandler>().tutorialSteps = steps = Steps<TutorialTapStepMenu>(7, go.transform, 0, 1, 2, 3, 4, 5));
+		GameObject optionsButton = Build("Options", go => go.AddComponent<TutorialOptionsMenuSelector>().optionsContainer = options);
+		GameObject play = Build("Play", go =>
+		{
+			TutorialSceneChangerCaller caller = go.AddComponent<TutorialSceneChangerCaller>();
+			caller.levelToLoad = "0.3 - Menu";
+			caller.isGoingToMenu = true;
+		});
+		EngineHost.Frame();
+		Assert.False(options.active);
+
+		for (int i = 1; i <= 5; i++) TapStep();
+		Tap(optionsButton);
+		Tap(play);
+		EngineHost.Run(1f);
+		Assert.False(options.active);
+		Assert.True(MobileStats.firstTimeMenu);
+		TapStep();
+		Assert.True(steps[6].active && !steps[5].active);
+		Assert.False(MobileStats.firstTimeMenu);
+		Tap(optionsButton);
+		Assert.True(options.active);
+
+		Tap(play);
+		EngineHost.Run(1f);
+		Assert.Equal("0.3 - Menu1", Application.loadedLevelName);
+		Assert.Equal(0, PlayerPrefs.GetInt("Slot1FirstTimeMenu", 1));
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void ShopTutorialAdvancesOnTapsAndOnTheShownRowBuyEquipAndSpellTab()
+	{
+		MenuScene(200);
+		Transform items = null;
+		GameObject regular = null, pc = null;
+		Build("ItemShop", go =>
+		{
+			TutorialItemShopHandler shop = go.AddComponent<TutorialItemShopHandler>();
+			shop.objectsVisible = 3;
+			items = shop.shopItens = Child("Items", go.transform).transform;
+			shop.mainHandTransform = shop.offHandTransform = Child("Hand", go.transform).transform;
+			shop.itemScroll = Child<ScrollableObject>("Scroll", go.transform);
+			shop.itemScroll.targetTransform = items;
+			shop.currentStatus = Panel<ItemShopPlayerStatus>("Current", go.transform);
+			shop.equippedStatus = Panel<ItemShopPlayerStatus>("Equipped", go.transform);
+			shop.meleeSelectedCategory = Child("MeleeSelected", go.transform);
+			shop.magicSelectedCategory = Child("MagicSelected", go.transform);
+			shop.potionSelectedCategory = Child("PotionSelected", go.transform);
+			Child<ItemShopAreaSelection>("Magic", go.transform);
+			TutorialItemShopInterfaceChanger changer = go.AddComponent<TutorialItemShopInterfaceChanger>();
+			regular = changer.regularInterface = Child("TouchInterface", go.transform);
+			pc = changer.PCInterface = Child("PCInterface", go.transform);
+		});
+		Build("Tutorial", go => go.AddComponent<TutorialShopHandler>().tutorialSteps = steps = Steps<TutorialTapStepShop>(12, go.transform, 0, 1, 3, 4, 8, 10));
+		GameObject back = Leave(steps);
+		EngineHost.Frame();
+		Assert.True(regular != null && pc == null);
+		Func<string, string, GameObject> row = (id, button) =>
+		{
+			foreach (TutorialItemShopItemWeaponBehaviour r in items.GetComponentsInChildren<TutorialItemShopItemWeaponBehaviour>())
+				if (r.weaponId == id) foreach (Transform b in r.transform) if (b.name == button) return b.gameObject;
+			return null;
+		};
+
+		TapStep();
+		TapStep();
+		Tap(row("melee01", "InfoSwitch"));
+		Assert.Equal(3, TutorialGlobal.currentStep);
+		Assert.True(row("melee01", "Info").active);
+		TapStep();
+		TapStep();
+		Tap(row("melee01", "BuyGold"));
+		EngineHost.Frame();
+		Assert.Equal(6, TutorialGlobal.currentStep);
+		Assert.Equal(100f, PlayerStats.gold);
+		Tap(row("melee01", "Equip"));
+		EngineHost.Frame();
+		Assert.Equal("melee01", PlayerStats.mainHandWeapon);
+		Assert.True(row("melee01", "Equipped").active);
+		Tap(GameObject.Find("Magic"));
+		EngineHost.Frame();
+		Assert.Equal(8, TutorialGlobal.currentStep);
+		TapStep();
+		Tap(row("spell01", "BuyGold"));
+		EngineHost.Frame();
+		Tap(row("spell01", "Equip"));
+		EngineHost.Frame();
+		Assert.Equal(10, TutorialGlobal.currentStep);
+		Assert.Equal("spell01", PlayerStats.offHandWeapon);
+		Assert.Equal(0f, PlayerStats.gold);
+
+		Tap(back);
+		TapStep();
+		Assert.False(MobileStats.firstTimeShopping);
+		Tap(back);
+		EngineHost.Run(1f);
+		Assert.Equal("0.3 - Menu1", Application.loadedLevelName);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void SkillTutorialAdvancesOnTapsAndOnOpeningTheSlotPickingBladestormBuyingAndEquipping()
+	{
+		MenuScene(300);
+		TutorialSkillEquippedShop equipped = null;
+		TutorialSkillSelectedShop selected = null;
+		TutorialSkillShopItens list = null;
+		GameObject slot = null;
+		Build("SupportArea", go =>
+		{
+			TutorialSkillAreaHandler area = go.AddComponent<TutorialSkillAreaHandler>();
+			area.objectsVisible = 4;
+			area.statusBar = Child("StatusBar", go.transform);
+			equipped = Panel<TutorialSkillEquippedShop>("Equipped", go.transform);
+			equipped.skillType = 2;
+			slot = Child<TutorialSkillTypeSelector>("Slot", equipped.transform).gameObject;
+			selected = Panel<TutorialSkillSelectedShop>("Selected", go.transform);
+			Child<TutorialSkillBuyButton>("BuyGold", selected.skillBuyGold.transform);
+			Child<TutorialSkillEquipButton>("Equip", selected.skillEquip.transform);
+			list = Child<TutorialSkillShopItens>("Items", go.transform);
+			list.itemType = "support";
+			Child<ScrollableObject>("Scroll", go.transform).targetTransform = list.transform;
+		});
+		Build("Tutorial", go => go.AddComponent<TutorialSkillsHandler>().tutorialSteps = steps = Steps<TutorialTapStepSkill>(11, go.transform, 0, 1, 3, 5, 6));
+		GameObject back = Leave(steps);
+		EngineHost.Frame();
+		Assert.False(list.gameObject.active);
+
+		TapStep();
+		TapStep();
+		Tap(slot);
+		EngineHost.Frame();
+		Assert.Equal(3, TutorialGlobal.currentStep);
+		Assert.True(list.gameObject.active);
+		TapStep();
+		foreach (TutorialSkillShopItemBehaviour item in list.transform.GetComponentsInChildren<TutorialSkillShopItemBehaviour>())
+			Tap(item.gameObject);
+		EngineHost.Frame();
+		Assert.Equal(5, TutorialGlobal.currentStep);
+		Assert.Equal("Bladestorm", selected.skillName.text);
+		TapStep();
+		TapStep();
+		Tap(selected.skillBuyGold.transform.GetComponentInChildren<TutorialSkillBuyButton>().gameObject);
+		Assert.Equal(100f, PlayerStats.gold);
+		Tap(selected.skillEquip.transform.GetComponentInChildren<TutorialSkillEquipButton>().gameObject);
+		Assert.Equal(9, TutorialGlobal.currentStep);
+		Assert.Equal("Bladestorm", PlayerStats.skillSupportName);
+		Assert.Equal("Bladestorm", equipped.skillName.text);
+		Assert.True(selected.skillEquipped.active);
+
+		Tap(slot);
+		EngineHost.Run(0.5f);
+		Assert.False(list.gameObject.active);
+		Assert.False(MobileStats.firstTimeSkills);
+		Tap(back);
+		EngineHost.Run(1f);
+		Assert.Equal("0.3 - Menu1", Application.loadedLevelName);
+		AssertNoErrors();
+	}
+}
