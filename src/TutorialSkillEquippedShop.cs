@@ -130,7 +130,7 @@ public class TutorialSkillEquippedShop : MonoBehaviour
 		}
 		
 		skillIcon.material.mainTexture = PlayerStats.skillList[number].texture;
-		skillName.text = PlayerStats.skillList[number].skillName;
+		skillName.text = LanguageDictionary.stringValues[PlayerStats.skillList[number].skillName];
 		skillClass.material.mainTexture = (PlayerStats.skillList[number].skillClass == "Melee"? meleeClassTexture : spellClassTexture);
 		skillDamage.text = PlayerStats.skillList[number].damage.ToString() + " " + PlayerStats.skillList[number].damageModifier;
 		skillRange.text = PlayerStats.skillList[number].range.ToString();
@@ -139,17 +139,17 @@ public class TutorialSkillEquippedShop : MonoBehaviour
 		{
 			// Splits long text at the last space within the first 22 characters; this needs a
 			// space there, because LastIndexOf returns -1 and Substring then throws.
-			if (PlayerStats.skillList[number].specialEffects.Length > 22)
+			if (LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length > 22)
 			{
-				string aux = PlayerStats.skillList[number].specialEffects.Substring(0, 22);
+				string aux = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(0, 22);
 				string testa = aux.Substring(0, aux.LastIndexOf(" "));
-				string corpo = PlayerStats.skillList[number].specialEffects.Substring(testa.Length + 1, PlayerStats.skillList[number].specialEffects.Length - testa.Length - 1);
+				string corpo = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(testa.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length - testa.Length - 1);
 				testa = testa + "\n" + corpo;
 				skillSpecial.text = testa;
 			}
 			else
 			{
-				skillSpecial.text = PlayerStats.skillList[number].specialEffects;
+				skillSpecial.text = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects];
 			}
 		}
 		else

@@ -81,7 +81,7 @@ public class TutorialSkillSelectedShop : MonoBehaviour
 			selectedSkillNumber = skillNumber;
 			
 			skillIcon.material.mainTexture = PlayerStats.skillList[skillNumber].texture;
-			skillName.text = PlayerStats.skillList[skillNumber].skillName;
+			skillName.text = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].skillName];
 			
 			if( PlayerStats.skillList[skillNumber].skillClass == "Melee" )
 				skillClass.material.mainTexture = meleeClassTexture;
@@ -100,16 +100,16 @@ public class TutorialSkillSelectedShop : MonoBehaviour
 				// Texts over 22 characters break at the last space within the first 22, e.g. a
 				// 30-character text splitting at index 18 gives 18 chars, a newline, then the 11
 				// after the space.
-				if( PlayerStats.skillList[skillNumber].specialEffects.Length > 22 )
+				if( LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length > 22 )
 				{
-					string bleh = PlayerStats.skillList[skillNumber].specialEffects.Substring(0, 22);
+					string bleh = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(0, 22);
 					string bleh2 = bleh.Substring(0, bleh.LastIndexOf(" "));
-					string other = PlayerStats.skillList[skillNumber].specialEffects.Substring( bleh2.Length + 1, PlayerStats.skillList[skillNumber].specialEffects.Length - bleh2.Length - 1 );
+					string other = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring( bleh2.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length - bleh2.Length - 1 );
 					bleh2 = bleh2 + "\n" + other;
 					skillSpecial.text = bleh2;
 				}
 				else
-					skillSpecial.text = PlayerStats.skillList[skillNumber].specialEffects;
+					skillSpecial.text = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects];
 			}
 			else
 			{

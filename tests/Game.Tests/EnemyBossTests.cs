@@ -93,8 +93,8 @@ public class EnemyBossTests : GameTest
 				m.beeMageProjectile = Shot<BeeMageProjectileBehaviour>("Fireball", 0.5f, (p, trail) =>
 				{
 					p.particleBurst = Effect("Burst");
-					p.particleContinuous = Part<ParticleSystem>("Flames", trail.transform.parent);
-					p.particleBall = Part("Ball", trail.transform.parent);
+					p.particleContinuous = Part<ParticleSystem>("Flames", p.transform);
+					p.particleBall = Part("Ball", p.transform);
 				});
 				m.beeMageFireNova = Effect("Nova");
 				m.placeholderDamageAOE = Part("AOE", t).transform;
@@ -152,8 +152,8 @@ public class EnemyBossTests : GameTest
 	[Fact]
 	public void EachKindChasesHurtsThePlayerIsHitDiesPaysCountsAndUnlocksItsMedalWaveByWave()
 	{
+		foreach (string kind in Kinds) PlayerPrefs.SetFloat("Slot1" + Field(kind), 9);
 		LoadSlot();
-		foreach (string kind in Kinds) typeof(MobileStats).GetField(Field(kind)).SetValue(null, 9f);
 		LevelScene.Load(1, () => Enemies().Select(e => new[] { e }).ToArray(), null, new Vector3(-5, 3.35f, 20), new Vector3(5, 3.35f, 20));
 		GameObject player = LevelScene.Player;
 		HealthHandler health = player.GetComponent<HealthHandler>();
@@ -197,7 +197,7 @@ public class EnemyBossTests : GameTest
 	public void AWaveWaitsForAFreeSpawnPoint()
 	{
 		LoadSlot();
-		LevelScene.Load(1, () => new[] { Enemies()[0], Enemies()[0] }, new Vector3(0, 3.35f, 60));
+		LevelScene.Load(1, () => { GameObject soldier = Enemies()[0]; return new[] { soldier, soldier }; }, new Vector3(0, 3.35f, 60));
 		Assert.True(Within(5, () => MobileGlobal.monstersAlive == 1));
 		Assert.Equal("0 / 2", LevelScene.Hud.enemiesCounter.text);
 		EngineHost.Run(4.5f);
@@ -238,7 +238,7 @@ public class EnemyBossTests : GameTest
 	static GameObject Boss<TMachine, TAnimator>(string name, Action<TMachine, Transform> setup) where TMachine : BossStateMachine where TAnimator : BossAnimator
 	{
 		GameObject go = Body(name, 23, 100);
-		go.transform.position = new Vector3(0, 3.35f, 25);
+		go.transform.position = new Vector3(0, 3.35f, 16);
 		go.transform.eulerAngles = new Vector3(0, 180, 0);
 		TMachine m = go.AddComponent<TMachine>();
 		m.clipTakingDamage = m.clipDying = new AudioClip[1];
@@ -269,20 +269,208 @@ public class EnemyBossTests : GameTest
 		return xs.Select(x => { GameObject go = LevelScene.Child("SummonSpot", null, new Vector3(x, 0, 15)); LevelScene.Trigger(go); return go.AddComponent<GroundChecker>(); }).ToArray();
 	}
 
-	static GameObject Minion<TMachine, TAnimator>(string name, Action<TMachine, Transform> setup = null) where TMachine : BasicStateMachine where TAnimator : BasicAnimator
-	{
-		return Enemy<TMachine, TAnimator>(name, 20, setup);
-	}
-
-	// A lasting hazard: a damage area off the ground, at the height of the player's body.
+	// A lasting hazard: a damage area at the height of the player's body, clear of the ground (the
+	// stand-in, unlike Unity, also reports trigger stays between two bodiless colliders).
 	static GameObject Lasting<T>(string name, Action<T, LastingDamageDealer> setup) where T : Component
 	{
 		GameObject go = Part(name);
 		GameObject area = Part("Area", go.transform, 0, 3.35f);
 		area.layer = LayerMask.NameToLayer("EnemyAttack");
-		area.transform.localScale = new Vector3(8, 2, 8);
-		EngineHost.SetCollider(area.AddComponent<Collider>(), Vector3.one, true);
+		EngineHost.SetCollider(area.AddComponent<Collider>(), new Vector3(8, 2, 8), true);
 		setup(go.AddComponent<T>(), area.AddComponent<LastingDamageDealer>());
 		return EngineHost.MakeAsset(go);
+	}
+
+	// The boss level of levelNumber with the boss the scene holds.
+	static T BossLevel<T>(int levelNumber, Func<GameObject> boss) where T : BossStateMachine
+	{
+		LoadSlot();
+		GameObject go = null;
+		LevelScene.Load(levelNumber, null, () => go = boss());
+		return go.GetComponent<T>();
+	}
+
+	// The killing blow: the boss medal pays, the level is won and the body goes.
+	static void DiesPaysItsMedalAndEndsTheLevel(BossStateMachine boss, string medal, int levelNumber)
+	{
+		boss.GetComponent<HealthHandler>().TakeDamage(100);
+		Assert.True(MobileStats.bossKilledAchievements[medal].unlocked);
+		Assert.True(MobileGlobal.levelFinished);
+		Assert.False(MobileGlobal.levelLost);
+		Assert.Equal(100f, PlayerStats.gold);
+		Assert.Equal(10 + MobileStats.levelFinished[levelNumber].points, PlayerStats.diamond);
+		EngineHost.Run(5.5f);
+		Assert.True(boss == null);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void OlinadSummonsMinionsVanishesShootsBoltsInTurnAndEndsTheLevel()
+	{
+		OlinadStateMachine olinad = BossLevel<OlinadStateMachine>(5, () => Boss<OlinadStateMachine, OlinadAnimator>("Olinad", (m, t) =>
+		{
+			m.timedRenderer = new[] { Part<TimedTrailRenderer>("Trail", t) };
+			m.atkDamage = 2;
+			m.placeholderDamageFront = Part("Front", t, 3).transform;
+			m.timeSummoning = 1.5f;
+			m.placeholderAura = t;
+			m.auraPrefab = Effect("Aura");
+			m.auraPrefab.AddComponent<OlinadAuraBehaviour>();
+			m.minionPrefab = Enemy<OlinadMinionStateMachine, OlinadMinionAnimator>("OlinadMinion", 20, (n, u) =>
+			{
+				n.placeholderDamageFront = Part("Front", u, 2).transform;
+				n.placeholderDamageAOE = Part("AOE", u).transform;
+			});
+			m.summonInterval = 0.5f;
+			m.summonSpots = Spots(-6, 6);
+			m.arrowPrefab = Shot<OlinadProjectileBehaviour>("OlinadBolt", 0.5f);
+			m.placeholderArrow = Part("Crossbow", t, 1).transform;
+			m.shootDamage = 1;
+			m.timeStuck = 0.5f;
+			m.shootSpeed = 20;
+			m.timeShooting = 1;
+			m.myMats = new[] { Part<Renderer>("Body", t) };
+			m.myShadow = Part<Renderer>("Shadow", t);
+			HealthBarHealthBehaviour bar = t.gameObject.AddComponent<HealthBarHealthBehaviour>();
+			bar.healthHandler = t.GetComponent<HealthHandler>();
+			bar.healthBehaviour = Part("HealthBar", t);
+			bar.healthBarHandler = bar.healthBehaviour.AddComponent<Renderer>();
+		}));
+		HealthHandler health = LevelScene.Player.GetComponent<HealthHandler>();
+		Assert.True(Within(6, () => olinad.summoning));
+		Assert.True(health.health < 60);
+		Assert.True(Within(1, () => Clone("OlinadMinion") != null && Clone("Aura") != null));
+		Assert.Equal(6f, Mathf.Abs(Clone("OlinadMinion").transform.position.x));
+		Assert.True(Within(3, () => olinad.invisible));
+		Assert.Equal(LayerMask.NameToLayer("Stealth"), olinad.gameObject.layer);
+		Assert.True(Within(3, () => olinad.shooting));
+		Assert.Equal(LayerMask.NameToLayer("Enemy"), olinad.gameObject.layer);
+		float before = health.health;
+		Assert.True(Within(2, () => Clone("OlinadBolt") != null));
+		Assert.True(Within(2, () => health.health < before));
+		Assert.True(Within(6, () => olinad.summoning));
+		Assert.True(Within(1, () => MobileGlobal.monstersAlive > 2));
+		DiesPaysItsMedalAndEndsTheLevel(olinad, "olinad", 5);
+	}
+
+	[Fact]
+	public void SmithsonSummonsBashesChargesSendsShockwavesInTurnAndEndsTheLevel()
+	{
+		SmithsonStateMachine smithson = BossLevel<SmithsonStateMachine>(10, () => Boss<SmithsonStateMachine, SmithsonAnimator>("Smithson", (m, t) =>
+		{
+			m.timedRenderer = new TimedTrailRenderer[0];
+			m.bashDamage = 2;
+			m.bashTimeDown = 0.5f;
+			m.bashStalactiteQuantity = 2;
+			GameObject pilar = Part("Stalactite");
+			pilar.AddComponent<AudioSource>();
+			SmithsonPilarBehaviour p = pilar.AddComponent<SmithsonPilarBehaviour>();
+			p.shadowTransf = Part("Shadow", pilar.transform).transform;
+			GameObject body = Part("Body", pilar.transform, 0, 3.35f);
+			body.tag = "Stalactite";
+			body.AddComponent<Collider>();
+			body.AddComponent<Rigidbody>();
+			body.AddComponent<SmithsonPilarCollider>();
+			p.pilarTransform = Part("Pilar", body.transform).transform;
+			p.smokeParticles = Part("Smoke", pilar.transform);
+			p.destroyedPrefab = Effect("Rubble");
+			m.bashStalactitePrefab = EngineHost.MakeAsset(pilar);
+			m.bashGraphicsPrefab = Effect("Crater");
+			m.bashGraphicsPrefab.AddComponent<SmithsonBashBehaviour>().graphicRenderer = m.bashGraphicsPrefab.AddComponent<Renderer>();
+			m.placeholderBashGraphics = t;
+			m.bashStalactiteSpawnPoints = new[] { LevelScene.Child("Drop", null, new Vector3(-4, 0, 6)).transform, LevelScene.Child("Drop", null, new Vector3(4, 0, 6)).transform };
+			m.chargeDamage = 2;
+			m.chargeDizziness = 1;
+			m.chargeDistanceToPoint = 2;
+			m.chargeSpeed = 20;
+			m.summoningTime = 1;
+			m.summonInterval = 0.5f;
+			m.summonMinionPrefab = Enemy<SmithsonMinionStateMachine, SmithsonMinionAnimator>("SmithsonMinion", 20, (n, u) =>
+			{
+				n.attackRange = 8;
+				n.arrowPrefab = Shot<ArcherProjectileBehaviour>("Arrow", 0.5f);
+				n.projectileSpeed = 600;
+				n.placeholderArrow = Part("Bow", u, 1).transform;
+			});
+			m.summonAuraPrefab = Effect("Aura");
+			m.summonAuraPrefab.AddComponent<SmithsonAuraBehaviour>();
+			m.summonSpots = Spots(-6, 6);
+			m.shockwaveWaves = 1;
+			m.shockwaveTimeBetweenWave = 0.5f;
+			m.shockwaveDamage = 2;
+			m.shockwaveRange = 30;
+			m.shockwaveTiredTime = 0.5f;
+			m.shockwaveSpeed = 0.1f;
+			GameObject wave = Part("Shockwave");
+			EngineHost.SetCollider(wave.AddComponent<Collider>(), new Vector3(4, 8, 4), true);
+			wave.AddComponent<SmithsonShockwaveBehaviour>();
+			m.shockwavePrefab = EngineHost.MakeAsset(wave);
+			m.placeholderAura = t;
+			m.placeholderDamageFront = Part("Front", t, 3).transform;
+		}));
+		HealthHandler health = LevelScene.Player.GetComponent<HealthHandler>();
+		Assert.True(Within(6, () => smithson.summoning));
+		Assert.True(Within(1, () => Clone("SmithsonMinion") != null && Clone("Aura") != null));
+		Assert.True(Within(3, () => GameObject.Find("Stalactite(Clone)/Body") != null));
+		float before = health.health;
+		Assert.True(Within(2, () => Clone("Crater") != null));
+		Assert.True(Within(0.2f, () => health.health < before));
+		before = health.health;
+		Assert.True(Within(4, () => smithson.myRigidbody.drag == 10000));
+		Assert.True(Within(1, () => health.health < before));
+		Assert.True(Within(4, () => Clone("Shockwave") != null));
+		before = health.health;
+		Assert.True(Within(1, () => health.health < before));
+		Assert.True(Within(5, () => smithson.summoning));
+		Assert.True(Clone("Arrow") != null);
+		DiesPaysItsMedalAndEndsTheLevel(smithson, "smithson", 10);
+	}
+
+	[Fact]
+	public void ColumbusSummonsOnceThenBoltsBlizzardsAndRestsInTurnAndEndsTheLevel()
+	{
+		ColumbusStateMachine columbus = BossLevel<ColumbusStateMachine>(15, () => Boss<ColumbusStateMachine, ColumbusAnimator>("Columbus", (m, t) =>
+		{
+			m.summoningTime = 1;
+			m.summonMinionPrefab = Enemy<ColumbusMinionStateMachine, ColumbusMinionAnimator>("ColumbusMinion", 20, (n, u) =>
+			{
+				n.cooldownAttackHeavy = 5;
+				n.placeholderDamageFront = Part("Front", u, 2).transform;
+				n.timedRenderer = Part<TimedTrailRenderer>("Trail", u);
+			});
+			m.summonAuraPrefab = Effect("Aura");
+			m.summonAuraPrefab.AddComponent<ColumbusAuraBehaviour>();
+			m.summonSpot = LevelScene.Child("SummonSpot", null, new Vector3(6, 3.35f, 15)).transform;
+			m.boltDamage = 2;
+			m.boltSpeed = 20;
+			m.boltCastingTime = 0.5f;
+			m.boltQuantity = 2;
+			m.fireDuration = 3;
+			m.firePrefab = Lasting<ColumbusFireBehaviour>("Fire", (f, d) => { f.damageCollider = d; f.particles = new[] { Part<ParticleSystem>("Flames", f.transform) }; });
+			m.boltPrefab = Shot<ColumbusBoltBehaviour>("Bolt", 0.5f);
+			m.boltBlinkPoints = new[] { LevelScene.Child("BlinkPoint", null, new Vector3(0, 0, 8)).transform };
+			m.placeholderBolt = Part("Staff", t, 1.5f).transform;
+			m.blizzardDamage = 1;
+			m.blizzardRotationSpeed = 90;
+			m.blizzardCastingTime = 1;
+			m.blizzardPrefab = Lasting<ColumbusBlizzardBehaviour>("Blizzard", (b, d) => { b.dmgDealer = d; b.particleSystem = Part<ParticleSystem>("Snow", b.transform); });
+			m.timeTired = 0.5f;
+			m.placeholderAura = t;
+			m.placeholderCenterArena = LevelScene.Child("ArenaCenter", null, new Vector3(0, 0, 3)).transform;
+		}));
+		HealthHandler health = LevelScene.Player.GetComponent<HealthHandler>();
+		Assert.True(Within(6, () => columbus.summoning));
+		Assert.True(Within(2, () => Clone("ColumbusMinion") != null));
+		Assert.Equal(new Vector3(6, 3.35f, 15), Clone("ColumbusMinion").transform.position);
+		float before = health.health;
+		Assert.True(Within(5, () => Clone("Fire") != null));
+		Assert.True(Vector3.Distance(new Vector3(0, 3.35f, 8), columbus.transform.position) < 1);
+		Assert.True(Within(1, () => health.health < before));
+		Assert.True(Within(10, () => Clone("Blizzard") != null));
+		Assert.True(Vector3.Distance(new Vector3(0, 3.35f, 3), columbus.transform.position) < 1);
+		Assert.True(Within(8, () => Clone("Bolt") != null));
+		Assert.False(columbus.summoning);
+		Assert.Equal(1, MobileGlobal.monstersAlive);
+		DiesPaysItsMedalAndEndsTheLevel(columbus, "columbus", 15);
 	}
 }

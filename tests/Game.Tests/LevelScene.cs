@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 
 // The objects of a regular level scene, as the host builds them when "1.1 - Level" loads: the HUD

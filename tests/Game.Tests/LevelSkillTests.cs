@@ -72,7 +72,9 @@ public class LevelSkillTests : GameTest
 		Assert.True((hud.movementPad.transform.position - (pad + Vector3.right * 2)).sqrMagnitude < 1e-4f);
 		EngineHost.Run(1f);
 		Assert.True(player.transform.position.x > 2 && Math.Abs(player.transform.position.z) < 0.1f);
-		Assert.True(player.GetComponent<CharacterMover>().Moving);
+		Assert.True(player.GetComponent<CharacterMover>().Moving && player.animation.IsPlaying("running"));
+		Assert.True((Camera.main.transform.position - (player.transform.position + new Vector3(0, 20, -20))).sqrMagnitude < 1e-4f);
+		Assert.Equal("MainHand", GameObject.Find("melee00-model(Clone)").transform.parent.name);
 		LevelScene.Touch(LevelScene.GuiCamera, pad + Vector3.right, TouchPhase.Ended);
 		EngineHost.Run(0.5f);
 		Assert.Equal(pad, hud.movementPad.transform.position);
@@ -195,7 +197,7 @@ public class LevelSkillTests : GameTest
 		GameObject marker = GameObject.Find("skillArea(Clone)");
 		Assert.Equal(50 * 0.2f * 1.1f, marker.transform.localScale.x, 3);
 		// Ground beyond the range of 50, and a finger on a HUD button, aim nothing.
-		LevelScene.Touch(Camera.main, new Vector3(0, 0, 40), TouchPhase.Began);
+		LevelScene.Touch(Camera.main, new Vector3(0, 0, 60), TouchPhase.Began);
 		LevelScene.Press(GameObject.Find("Potion"));
 		EngineHost.Run(1f);
 		Assert.False(frostbolt.onCooldown);

@@ -7,6 +7,7 @@ using Xunit;
 public class TutorialTests : GameTest
 {
 	GameObject player, guiCamera;
+	float walkDistance;
 	GameObject[] steps;
 	Transform spawns;
 	StatusDisplay status;
@@ -53,25 +54,28 @@ public class TutorialTests : GameTest
 		}, parent).GetComponent<T>();
 	}
 
-	// A menu-like scene's starter, and the player as the level tutorial leaves them.
-	static void MenuScene(float gold)
+	// A menu scene's cameras and starter, and the player as the level tutorial leaves them.
+	static void MenuScene(float level, float gold)
 	{
 		SaveGame.slotChosen = "Slot1";
 		SaveGame.Load();
-		PlayerStats.playerLevel = 3;
+		PlayerStats.playerLevel = level;
 		PlayerStats.gold = gold;
 		Build("GUICamera", go => go.AddComponent<Camera>());
+		Build("MainCamera", go => { go.tag = "MainCamera"; go.AddComponent<Camera>(); });
 		Build("Starter", go => go.AddComponent<StarterMenu>());
 	}
 
 	// The button that leaves a shop tutorial for the menu at its last step.
 	static GameObject Leave(GameObject[] steps)
 	{
-		TutorialSceneChangeCaller leave = Child("Back", steps[steps.Length - 1].transform).AddComponent<TutorialSceneChangeCaller>();
-		leave.levelToLoad = "0.3 - Menu";
-		leave.isGoingToMenu = true;
-		leave.tutorialStepRequired = new[] { steps.Length - 1 };
-		return leave.gameObject;
+		return Build("Back", go =>
+		{
+			TutorialSceneChangeCaller leave = go.AddComponent<TutorialSceneChangeCaller>();
+			leave.levelToLoad = "0.3 - Menu";
+			leave.isGoingToMenu = true;
+			leave.tutorialStepRequired = new[] { steps.Length - 1 };
+		}, steps[steps.Length - 1].transform);
 	}
 
 	// The tutorial level scene "00" as the host builds it: the HUD with its pause window, finish
@@ -161,6 +165,7 @@ public class TutorialTests : GameTest
 			go.AddComponent<PlayerHealthHandler>();
 			LevelScene.Trigger(LevelScene.Child("GroundChecker", t, new Vector3(0, -3.35f, 0))).gameObject.AddComponent<GroundChecker>();
 			Child<TimedTrailRenderer>("Trail", t);
+			if (walkDistance > 0) go.AddComponent<TutorialHandlerPlayer>().tutorialMovementDistance = walkDistance;
 			CharacterHandler character = go.AddComponent<CharacterHandler>();
 			character.movementSpeed = 10;
 			character.shadow = Child("Shadow", t);
@@ -204,20 +209,22 @@ public class TutorialTests : GameTest
 		EngineHost.Run(1.5f);
 	}
 
-	[Fact]
-	public void LevelTutorialStepsAdvanceOnTapsAndTrackedActionsThenFinishAndGoToTheMenuTutorial()
+	// A new slot's "_Tutorial Intro" (the story animation, skipped by a tap) leads to the level.
+	void StartTutorialLevel()
 	{
-		SaveGame.slotChosen = "Slot1";
-		SaveGame.Load();
+		MenuScene(1, 0);
 		EngineHost.LevelLoaded = name => { if (name == "00") BuildTutorialLevel(); };
-		// "_Tutorial Intro": the story animation, skipped by a tap.
-		Build("GUICamera", go => go.AddComponent<Camera>());
-		Build("Starter", go => go.AddComponent<StarterMenu>());
 		GameObject intro = Build("Intro", go => go.AddComponent<Animation>());
 		Tap(Child<TutorialIntroScript>("Skip", intro.transform).gameObject);
 		EngineHost.Run(1f);
 		Assert.Equal("00", Application.loadedLevelName);
 		Assert.True(steps[0].active && !steps[1].active);
+	}
+
+	[Fact]
+	public void LevelTutorialStepsAdvanceOnTapsAndTrackedActionsThenFinishAndGoToTheMenuTutorial()
+	{
+		StartTutorialLevel();
 
 		for (int i = 1; i <= 3; i++) TapStep();
 		Assert.Equal(3, TutorialGlobal.currentStep);
@@ -276,9 +283,47 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
+	public void LevelTutorialWaitsBehindThePauseScreenAdvancesOnceOnAWalkAndRetryStartsOver()
+	{
+		walkDistance = 2;
+		StartTutorialLevel();
+		PauseGameHandler pause = GameObject.Find("PauseHolder").GetComponent<PauseGameHandler>();
+		EngineHost.PressKey(KeyCode.Escape);
+		EngineHost.Frame();
+		TapStep();
+		Assert.True(MobileGlobal.pausedGame && pause.pauseWindow.active);
+		Assert.Equal(0, TutorialGlobal.currentStep);
+		Tap(GameObject.Find("ResumeButton"));
+		Assert.False(MobileGlobal.pausedGame);
+		for (int i = 1; i <= 3; i++) TapStep();
+
+		// The walk marker passes the step long before the movement tracker's count ends, which then
+		// must not skip the next one.
+		Vector3 pad = guiCamera.GetComponent<InterfaceController>().padGuiContainer.position;
+		Touch(pad + new Vector3(1, 0, 0), true);
+		EngineHost.Run(1.5f);
+		Assert.Equal(4, TutorialGlobal.currentStep);
+		EngineHost.Run(8f);
+		Assert.Equal(4, TutorialGlobal.currentStep);
+
+		MobileStats.potions = 1;
+		PlayerStats.skillBasicName = "Frostbolt";
+		EngineHost.PressKey(KeyCode.Escape);
+		EngineHost.Frame();
+		Tap(GameObject.Find("RetryButton"));
+		Assert.Equal("Slash", PlayerStats.skillBasicName);
+		Assert.Equal(5, MobileStats.potions);
+		EngineHost.Run(1f);
+		Assert.Equal(new[] { "00", "00" }, EngineHost.LoadedLevels);
+		Assert.Equal(0, TutorialGlobal.currentStep);
+		Assert.Equal(1f, Time.timeScale);
+		AssertNoErrors();
+	}
+
+	[Fact]
 	public void MenuTutorialAdvancesOnTapsAndAtItsEndOpensOptionsClearsFirstTimeMenuAndGoesToTheMenu()
 	{
-		MenuScene(0);
+		MenuScene(3, 0);
 		GameObject options = new GameObject("OptionsWindow");
 		Build("Tutorial", go => go.AddComponent<TutorialMenuHandler>().tutorialSteps = steps = Steps<TutorialTapStepMenu>(7, go.transform, 0, 1, 2, 3, 4, 5));
 		GameObject optionsButton = Build("Options", go => go.AddComponent<TutorialOptionsMenuSelector>().optionsContainer = options);
@@ -296,6 +341,7 @@ public class TutorialTests : GameTest
 		Tap(play);
 		EngineHost.Run(1f);
 		Assert.False(options.active);
+		Assert.Empty(EngineHost.LoadedLevels);
 		Assert.True(MobileStats.firstTimeMenu);
 		TapStep();
 		Assert.True(steps[6].active && !steps[5].active);
@@ -313,7 +359,7 @@ public class TutorialTests : GameTest
 	[Fact]
 	public void ShopTutorialAdvancesOnTapsAndOnTheShownRowBuyEquipAndSpellTab()
 	{
-		MenuScene(200);
+		MenuScene(3, 200);
 		Transform items = null;
 		GameObject regular = null, pc = null;
 		Build("ItemShop", go =>
@@ -372,7 +418,6 @@ public class TutorialTests : GameTest
 		Assert.Equal("spell01", PlayerStats.offHandWeapon);
 		Assert.Equal(0f, PlayerStats.gold);
 
-		Tap(back);
 		TapStep();
 		Assert.False(MobileStats.firstTimeShopping);
 		Tap(back);
@@ -384,11 +429,11 @@ public class TutorialTests : GameTest
 	[Fact]
 	public void SkillTutorialAdvancesOnTapsAndOnOpeningTheSlotPickingBladestormBuyingAndEquipping()
 	{
-		MenuScene(300);
+		MenuScene(3, 300);
 		TutorialSkillEquippedShop equipped = null;
 		TutorialSkillSelectedShop selected = null;
 		TutorialSkillShopItens list = null;
-		GameObject slot = null;
+		GameObject slot = null, buy = null, equip = null;
 		Build("SupportArea", go =>
 		{
 			TutorialSkillAreaHandler area = go.AddComponent<TutorialSkillAreaHandler>();
@@ -398,8 +443,8 @@ public class TutorialTests : GameTest
 			equipped.skillType = 2;
 			slot = Child<TutorialSkillTypeSelector>("Slot", equipped.transform).gameObject;
 			selected = Panel<TutorialSkillSelectedShop>("Selected", go.transform);
-			Child<TutorialSkillBuyButton>("BuyGold", selected.skillBuyGold.transform);
-			Child<TutorialSkillEquipButton>("Equip", selected.skillEquip.transform);
+			buy = Child<TutorialSkillBuyButton>("BuyGold", selected.skillBuyGold.transform).gameObject;
+			equip = Child<TutorialSkillEquipButton>("Equip", selected.skillEquip.transform).gameObject;
 			list = Child<TutorialSkillShopItens>("Items", go.transform);
 			list.itemType = "support";
 			Child<ScrollableObject>("Scroll", go.transform).targetTransform = list.transform;
@@ -423,9 +468,9 @@ public class TutorialTests : GameTest
 		Assert.Equal("Bladestorm", selected.skillName.text);
 		TapStep();
 		TapStep();
-		Tap(selected.skillBuyGold.transform.GetComponentInChildren<TutorialSkillBuyButton>().gameObject);
+		Tap(buy);
 		Assert.Equal(100f, PlayerStats.gold);
-		Tap(selected.skillEquip.transform.GetComponentInChildren<TutorialSkillEquipButton>().gameObject);
+		Tap(equip);
 		Assert.Equal(9, TutorialGlobal.currentStep);
 		Assert.Equal("Bladestorm", PlayerStats.skillSupportName);
 		Assert.Equal("Bladestorm", equipped.skillName.text);
