@@ -28,8 +28,7 @@ namespace UnityEngine
 		public void RPC(string name, RPCMode mode, params object[] args)
 		{
 			if (mode == RPCMode.All || (mode == RPCMode.Server && Network.peerType == NetworkPeerType.Server))
-				foreach (Component c in owner.components.ToArray())
-					if (c is MonoBehaviour mb) World.Invoke(mb, World.FindMethod(mb.GetType(), name, args.Length), args);
+				World.CallAll(owner, name, args);
 		}
 	}
 

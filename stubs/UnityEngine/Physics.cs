@@ -101,9 +101,9 @@ namespace UnityEngine
 		// The project's layer collision matrix: the player's attacks pass through the player and
 		// each other (Rockburst's rocks leave the hand together), the enemies' attacks through
 		// enemies and bosses.
+		static readonly int attack = LayerMask.NameToLayer("PlayerAttack"), enemyAttack = LayerMask.NameToLayer("EnemyAttack");
 		static bool Ignored(int a, int b)
 		{
-			int attack = LayerMask.NameToLayer("PlayerAttack"), enemyAttack = LayerMask.NameToLayer("EnemyAttack");
 			return (a == attack && (b == 10 || b == attack)) || (b == attack && a == 10) ||
 				(a == enemyAttack && (b == 11 || b == 23)) || (b == enemyAttack && (a == 11 || a == 23));
 		}

@@ -73,6 +73,13 @@ namespace UnityEngine
 
 		internal static void Call(MonoBehaviour mb, string name) { Invoke(mb, FindMethod(mb.GetType(), name, 0), null); }
 
+		// Runs the method of that name taking these arguments on every script of the object.
+		internal static void CallAll(GameObject go, string name, object[] args)
+		{
+			foreach (Component c in go.components.ToArray())
+				if (c is MonoBehaviour mb) Invoke(mb, FindMethod(mb.GetType(), name, args.Length), args);
+		}
+
 		internal static void Awaken(Component c)
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
@@ -346,12 +353,10 @@ namespace UnityEngine
 		public static void SyncNetworkView(GameObject from, GameObject to)
 		{
 			BitStream stream = new BitStream { isWriting = true };
-			NetworkMessageInfo info = new NetworkMessageInfo { timestamp = Network.time };
-			foreach (Component c in from.components.ToArray())
-				if (c is MonoBehaviour mb) World.Invoke(mb, World.FindMethod(mb.GetType(), "OnSerializeNetworkView", 2), new object[] { stream, info });
+			object[] args = { stream, new NetworkMessageInfo { timestamp = Network.time } };
+			World.CallAll(from, "OnSerializeNetworkView", args);
 			stream.isWriting = false;
-			foreach (Component c in to.components.ToArray())
-				if (c is MonoBehaviour mb) World.Invoke(mb, World.FindMethod(mb.GetType(), "OnSerializeNetworkView", 2), new object[] { stream, info });
+			World.CallAll(to, "OnSerializeNetworkView", args);
 		}
 	}
 }

@@ -85,6 +85,41 @@ public static class LevelScene
 		return EngineHost.MakeAsset(go);
 	}
 
+	// The HUD parts that InterfaceController binds on the GUI camera: its containers, health fill and
+	// texts, the movement pad inside its limit, the four skill buttons and, behind every button, the
+	// screen collider a touch aims skills through.
+	public static InterfaceController AddHud(GameObject gui)
+	{
+		Transform t = gui.transform;
+		InterfaceController hud = gui.AddComponent<InterfaceController>();
+		hud.charGuiContainer = Child("CharGui", t).transform;
+		hud.padGuiContainer = Child("PadGui", t).transform;
+		hud.skillGuiContainer = Child("SkillGui", t).transform;
+		hud.pauseGuiContainer = Child("PauseGui", t).transform;
+		hud.potionContainer = Child("Potions", t).transform;
+		hud.enemiesContainer = Child("Enemies", t).transform;
+		hud.autocastDisplay = Child("Autocast", t).transform;
+		hud.healthHolder = Child<Renderer>("Health", hud.charGuiContainer);
+		hud.healthHolderTrans = Child<Renderer>("HealthTrans", hud.charGuiContainer);
+		hud.charLevel = Child<TextMesh>("Level", hud.charGuiContainer);
+		GameObject padLimit = Button("PadLimit", hud.padGuiContainer, Vector3.zero);
+		padLimit.tag = "PadLimit";
+		padLimit.transform.localScale = new Vector3(3, 3, 0.01f);
+		hud.movementPad = Child("Pad", hud.padGuiContainer);
+		hud.skillHolders = new Transform[4];
+		hud.cooldownHolders = new Transform[4];
+		for (int i = 0; i < 4; i++)
+		{
+			hud.skillHolders[i] = Button("Skill" + (i + 1), hud.skillGuiContainer, new Vector3(1.5f * i - 4.5f, 0, 0)).transform;
+			hud.skillHolders[i].gameObject.AddComponent<Renderer>();
+			hud.cooldownHolders[i] = Child<Renderer>("Cooldown" + (i + 1), hud.skillHolders[i]).transform;
+		}
+		hud.potionQuantity = Child<TextMesh>("PotionCount", hud.potionContainer);
+		hud.enemiesCounter = Child<TextMesh>("EnemyCount", hud.enemiesContainer);
+		Button("ScreenCollider", t, new Vector3(0, 0, 20)).transform.localScale = new Vector3(60, 40, 0.01f);
+		return hud;
+	}
+
 	static void Build(int levelNumber, GameObject[][] waves, Action boss, Vector3[] spawnPoints)
 	{
 		PauseGameHandler pause = null;
@@ -95,35 +130,9 @@ public static class LevelScene
 			t.position = new Vector3(0, 500, 0);
 			GuiCamera = gui.AddComponent<Camera>();
 			gui.AddComponent<TouchHandlerBasic>();
-			InterfaceController hud = Hud = gui.AddComponent<InterfaceController>();
+			InterfaceController hud = Hud = AddHud(gui);
 			hud.bossLevel = boss != null;
-			hud.charGuiContainer = Child("CharGui", t).transform;
-			hud.padGuiContainer = Child("PadGui", t).transform;
-			hud.skillGuiContainer = Child("SkillGui", t).transform;
-			hud.pauseGuiContainer = Child("PauseGui", t).transform;
-			hud.potionContainer = Child("Potions", t).transform;
-			hud.enemiesContainer = Child("Enemies", t).transform;
-			hud.autocastDisplay = Child("Autocast", t).transform;
-			hud.healthHolder = Child<Renderer>("Health", hud.charGuiContainer);
-			hud.healthHolderTrans = Child<Renderer>("HealthTrans", hud.charGuiContainer);
-			hud.charLevel = Child<TextMesh>("Level", hud.charGuiContainer);
-			GameObject padLimit = Button("PadLimit", hud.padGuiContainer, Vector3.zero);
-			padLimit.tag = "PadLimit";
-			padLimit.transform.localScale = new Vector3(3, 3, 0.01f);
-			hud.movementPad = Child("Pad", hud.padGuiContainer);
-			hud.skillHolders = new Transform[4];
-			hud.cooldownHolders = new Transform[4];
-			for (int i = 0; i < 4; i++)
-			{
-				hud.skillHolders[i] = Button("Skill" + (i + 1), hud.skillGuiContainer, new Vector3(1.5f * i - 4.5f, 0, 0)).transform;
-				hud.skillHolders[i].gameObject.AddComponent<Renderer>();
-				hud.cooldownHolders[i] = Child<Renderer>("Cooldown" + (i + 1), hud.skillHolders[i]).transform;
-			}
 			Button("Potion", hud.potionContainer, new Vector3(-1, 0, 0));
-			hud.potionQuantity = Child<TextMesh>("PotionCount", hud.potionContainer);
-			hud.enemiesCounter = Child<TextMesh>("EnemyCount", hud.enemiesContainer);
-			// Behind every button: a touch that lands here aims a skill at the ground.
-			Button("ScreenCollider", t, new Vector3(0, 0, 20)).transform.localScale = new Vector3(60, 40, 0.01f);
 			levelStarter = Child<Animation>("LevelStarter", t).gameObject;
 
 			GameTest.Build("PauseHolder", go =>

@@ -19,14 +19,6 @@ public class TutorialTests : GameTest
 
 	static T Child<T>(string name, Transform parent) where T : Component { return Child(name, parent).AddComponent<T>(); }
 
-	// A touch target of the HUD: a collider on the GUI layer.
-	static GameObject Button(string name, Transform parent, Vector3 size, int x = 0)
-	{
-		GameObject go = Child(name, parent, x, "GUILayer");
-		EngineHost.SetCollider(go.AddComponent<Collider>(), size, false);
-		return go;
-	}
-
 	// The step objects of a tutorial, one shown at a time; those listed in taps carry a button
 	// T that leads to the next step.
 	static GameObject[] Steps<T>(int count, Transform parent, params int[] taps) where T : Component
@@ -88,31 +80,7 @@ public class TutorialTests : GameTest
 			Transform t = gui.transform;
 			t.position = new Vector3(0, 500, 0);
 			gui.AddComponent<Camera>();
-			InterfaceController hud = gui.AddComponent<InterfaceController>();
-			hud.charGuiContainer = Child("CharGui", t).transform;
-			hud.padGuiContainer = Child("PadGui", t).transform;
-			hud.skillGuiContainer = Child("SkillGui", t).transform;
-			hud.pauseGuiContainer = Child("PauseGui", t).transform;
-			hud.potionContainer = Child("Potions", t).transform;
-			hud.enemiesContainer = Child("Enemies", t).transform;
-			hud.autocastDisplay = Child("Autocast", t).transform;
-			hud.cooldownHolders = new Transform[4];
-			hud.skillHolders = new Transform[4];
-			for (int i = 0; i < 4; i++)
-			{
-				hud.skillHolders[i] = Button("Skill" + (i + 1), hud.skillGuiContainer, Vector3.one, -2 * i).transform;
-				hud.skillHolders[i].gameObject.AddComponent<Renderer>();
-				hud.cooldownHolders[i] = Child<Renderer>("Cooldown" + (i + 1), hud.skillHolders[i]).transform;
-			}
-			hud.healthHolder = Child<Renderer>("Health", hud.charGuiContainer);
-			hud.healthHolderTrans = Child<Renderer>("HealthTrans", hud.charGuiContainer);
-			hud.charLevel = Child<TextMesh>("Level", hud.charGuiContainer);
-			hud.potionQuantity = Child<TextMesh>("PotionCount", hud.potionContainer);
-			hud.enemiesCounter = Child<TextMesh>("EnemyCount", hud.enemiesContainer);
-			hud.movementPad = Child("Pad", hud.padGuiContainer);
-			Button("PadLimit", hud.padGuiContainer, new Vector3(3, 3, 0.01f)).tag = "PadLimit";
-			// Behind every button: a touch that lands here aims a skill at the ground.
-			Button("ScreenCollider", t, new Vector3(60, 40, 0.01f)).transform.localPosition = new Vector3(0, 0, 20);
+			InterfaceController hud = LevelScene.AddHud(gui);
 
 			Build("PauseHolder", go =>
 			{
