@@ -51,7 +51,11 @@ public class NetworkCharacterHandler : MonoBehaviour
 		charAnimator.CharMover = charMover;
 		charAnimator.TorsoTransform = torsoTransform;
 		
+		inputController.HealthHandlerSet = GetComponent<HealthHandler>();
+		inputController.SkillHandler = skillHandler;
 		skillController.InputControllerSet = inputController;
+		skillController.SkillHandlerSet = skillHandler;
+		skillController.MyTransform = myTransform;
 		
 		skillHandler.MyTransform = myTransform;
 		skillHandler.SkillAreaPrefab = skillAreaPrefab;

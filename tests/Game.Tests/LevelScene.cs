@@ -43,7 +43,7 @@ public static class LevelScene
 	static T Child<T>(string name, Transform parent) where T : Component { return Child(name, parent).AddComponent<T>(); }
 
 	// A touch target of the HUD: a collider on the GUI layer.
-	static GameObject Button(string name, Transform parent, Vector3 localPosition)
+	public static GameObject Button(string name, Transform parent, Vector3 localPosition)
 	{
 		GameObject go = Child(name, parent, localPosition, GuiLayer);
 		go.AddComponent<Collider>();

@@ -20,17 +20,11 @@ public class MultiplayerTests : GameTest
 	// starter.
 	static void BuildLevel17()
 	{
-		GameObject hud = new GameObject("Hud");
 		Build("GUICamera", go =>
 		{
+			go.transform.position = new Vector3(0, 500, 0);
 			go.AddComponent<Camera>();
-			InterfaceController ic = go.AddComponent<InterfaceController>();
-			ic.charGuiContainer = ic.padGuiContainer = ic.skillGuiContainer = ic.pauseGuiContainer = ic.potionContainer = ic.enemiesContainer = ic.autocastDisplay = hud.transform;
-			ic.cooldownHolders = new Transform[4];
-			ic.skillHolders = new Transform[4];
-			ic.healthHolder = ic.healthHolderTrans = hud.AddComponent<Renderer>();
-			ic.charLevel = ic.potionQuantity = ic.enemiesCounter = hud.AddComponent<TextMesh>();
-			ic.movementPad = hud;
+			LevelScene.Button("Potion", LevelScene.AddHud(go).potionContainer, new Vector3(-1, 0, 0));
 		});
 		Build("MainCamera", go => { go.tag = "MainCamera"; go.AddComponent<Camera>(); go.AddComponent<CameraSmoothFollow>(); });
 		Build("Ground", go => { go.AddComponent<Collider>(); go.transform.position = new Vector3(0, -3.5f, 0); go.transform.localScale = new Vector3(100, 1, 100); });
@@ -39,9 +33,12 @@ public class MultiplayerTests : GameTest
 		Build("Starter", go => go.AddComponent<StarterNetworkGame>());
 	}
 
-	// Hosts from the menu and starts the game: every peer loads "17" and spawns its player there.
+	// With a slot loaded, hosts from the menu and starts the game: every peer loads "17" and spawns
+	// its player there.
 	static GameObject HostAndStart()
 	{
+		SaveGame.slotChosen = "Slot1";
+		SaveGame.Load();
 		EngineHost.LevelLoaded = name => { if (name == "17") BuildLevel17(); };
 		Tap(BuildMenu());
 		EngineHost.Frame();
@@ -51,7 +48,7 @@ public class MultiplayerTests : GameTest
 	}
 
 	[Fact]
-	public void HostingAndStartingLoadsLevel17WhereThePlayerSpawnsAndTheCameraFollows()
+	public void HostingAndStartingLoadsLevel17WhereThePlayerSpawnsTheCameraFollowsAndTheHudDrinksAndCasts()
 	{
 		GameObject player = HostAndStart();
 		Assert.Equal(NetworkPeerType.Server, Network.peerType);
@@ -62,6 +59,17 @@ public class MultiplayerTests : GameTest
 		player.transform.position += new Vector3(5, 0, 0);
 		EngineHost.Frame();
 		Assert.Equal(player.transform.position + new Vector3(0, 20, -20), GameObject.Find("MainCamera").transform.position);
+
+		// The HUD's potion heals half and the basic skill casts from its button.
+		HealthHandler health = player.GetComponent<HealthHandler>();
+		health.TakeDamage(40);
+		Camera gui = GameObject.Find("GUICamera").GetComponent<Camera>();
+		LevelScene.Touch(gui, GameObject.Find("Potion").transform.position, TouchPhase.Began);
+		Assert.Equal(health.maxHealth - 10, health.health);
+		Assert.Equal(4, MobileStats.potions);
+		LevelScene.Touch(gui, GameObject.Find("Skill1").transform.position, TouchPhase.Began);
+		EngineHost.Frame();
+		Assert.True(player.GetComponent<CharacterSkillHandler>().skillTemplates[0].onCooldown);
 		AssertNoErrors();
 	}
 
