@@ -153,8 +153,11 @@ public class SlotTests : StartSceneTest
 			slot.spellValue = Text("Spell", slot.infoContainer);
 			slot.goldValue = Text("Gold", slot.infoContainer);
 			slot.diamondValue = Text("Diamond", slot.infoContainer);
+			Build("Delete", b => b.AddComponent<SlotSelectorDeleteButton>(), slot.infoContainer.transform);
 		}).GetComponent<SlotSelector>()).ToArray();
 	}
+
+	static GameObject Delete(SlotSelector slot) { return slot.GetComponentInChildren<SlotSelectorDeleteButton>().gameObject; }
 
 	static void SavedSlot(string slot, int lastLevelFinished, int firstTimePlaying = 0, int firstTimeMenu = 0)
 	{
@@ -193,11 +196,11 @@ public class SlotTests : StartSceneTest
 		EngineHost.Frame();
 		Assert.Equal("Slot 1|1|+0%|+0%|0|0|True|False", Shown(slots[0]));
 
-		slots[1].SendMessage("DeleteKeys", SendMessageOptions.RequireReceiver);
+		Tap(Delete(slots[1]));
 		Assert.True(window.active);
 		Tap(cancel);
 		Assert.False(window.active);
-		slots[2].SendMessage("DeleteKeys", SendMessageOptions.RequireReceiver);
+		Tap(Delete(slots[2]));
 		Tap(confirm);
 		Assert.False(window.active);
 		Assert.StartsWith("Empty Slot|", Shown(slots[2]));
