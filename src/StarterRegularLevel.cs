@@ -8,15 +8,18 @@ using System.Collections;
 public class StarterRegularLevel : StarterGame
 {
     EnemyHandler enemyHandler;
+    EnemyHandlerEndless enemyHandlerEndless;
     public GameObject levelStarter;
     
     protected override void Awake()
     {
         base.Awake();
         enemyHandler = GetComponent<EnemyHandler>();
+        enemyHandlerEndless = GetComponent<EnemyHandlerEndless>();
         // Disabled here so no enemies spawn during the intro; StartSummoningMonsters turns it back
-        // on.
-        enemyHandler.enabled = false;
+        // on. An endless level holds EnemyHandlerEndless instead.
+        if(enemyHandler) enemyHandler.enabled = false;
+        else enemyHandlerEndless.enabled = false;
         
         // Parks the intro object far out of view until the one second delay ends.
         levelStarter.transform.position = new Vector3(1000f, 1000f, 1000f);
@@ -45,8 +48,14 @@ public class StarterRegularLevel : StarterGame
     {
         // Flag is set before enabling so the handler sees the level as started on its first
         // update.
-        enemyHandler.levelStarted = true;
-        enemyHandler.enabled = true;
+        if(enemyHandler) {
+            enemyHandler.levelStarted = true;
+            enemyHandler.enabled = true;
+        }
+        else {
+            enemyHandlerEndless.levelStarted = true;
+            enemyHandlerEndless.enabled = true;
+        }
     }
 
 }

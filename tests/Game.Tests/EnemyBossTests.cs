@@ -207,24 +207,28 @@ public class EnemyBossTests : GameTest
 	}
 
 	[Fact]
-	public void EndlessSpawnsKindsInListOrderUpToTheMonsterLimit()
+	public void EndlessLevelSpawnsAfterItsIntroKindsInListOrderUpToTheMonsterLimit()
 	{
 		GameObject[] enemies = Enemies();
-		Build("GUICamera", go => { });
+		GameObject intro = null;
+		Build("GUICamera", go => intro = LevelScene.Child("LevelStarter", go.transform));
+		intro.AddComponent<Animation>();
 		GameObject spawns = Build("RespawnAreas", go => { });
 		LevelScene.Child("Spawn", spawns.transform, new Vector3(-10, 3.35f, 0));
 		LevelScene.Child("Spawn", spawns.transform, new Vector3(10, 3.35f, 0));
 		Build("RequiredScripts", go =>
 		{
-			go.AddComponent<StarterGame>();
 			EnemyHandlerEndless endless = go.AddComponent<EnemyHandlerEndless>();
 			endless.minSpawnTime = 0.5f;
 			endless.maxSpawnTime = 1.5f;
 			endless.levelTime = 4;
 			endless.totalEnemies = new[] { enemies[0], enemies[6] };
-			endless.levelStarted = true;
+			go.AddComponent<StarterRegularLevel>().levelStarter = intro;
 		});
 		EngineHost.Run(1.9f);
+		Assert.Equal(0, MobileGlobal.monstersAlive);
+		EngineHost.Run(1.9f);
+		Assert.Null(GameObject.Find("LevelStarter"));
 		Assert.Equal(2, MobileGlobal.monstersAlive);
 		Assert.Null(Clone("Lancer"));
 		Assert.True(Within(15, () => MobileGlobal.monstersAlive == 10));
