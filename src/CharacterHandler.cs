@@ -106,6 +106,9 @@ public class CharacterHandler : MonoBehaviour
 		// levelLost is set before FinishLevel so that call can read the loss.
 		MobileGlobal.levelLost = true;
 		
-		GameObject.Find("RequiredScripts").GetComponent<LevelHandler>().FinishLevel();
+		// The tutorial level's scripts object has a name of its own.
+		GameObject levelScripts = GameObject.Find("RequiredScripts");
+		if(!levelScripts) levelScripts = GameObject.Find("Required-Scripts-Tutorial");
+		levelScripts.GetComponent<LevelHandler>().FinishLevel();
 	}
 }

@@ -19,13 +19,4 @@ public class PauseResumeButton : MonoBehaviour
 			StartCoroutine(SceneChanger.ChangeScene("0.3 - Menu" + (MobileStats.currentTier + 1).ToString()));
 		}
 	}
-	
-	void Update ()
-	{
-		if (Input.GetKeyDown(KeyCode.Escape) && name.Contains("Resume")) {
-			// Escape closes the pause window through the handler two levels up, and only from the
-			// Resume button.
-			transform.parent.parent.SendMessage("PauseGame", SendMessageOptions.DontRequireReceiver);
-		}
-	}
 }

@@ -25,11 +25,7 @@ public class TimerVoteButton : MonoBehaviour
             TimerGlobal.timeToVote = false;
             if(TimerGlobal.nextLevelToLoad != string.Empty)
                 StartCoroutine(SceneChanger.ChangeScene(TimerGlobal.nextLevelToLoad));
-            else StartCoroutine(SceneChanger.ChangeScene("0.3 - Menu" + (MobileStats.currentTier + 1).ToString()));
-            
-            // A stored level number, when set to something other than -1, starts a second scene
-            // change after the name-based one.
-            if(TimerGlobal.nextLevelToLoadNumber != -1)
+            else if(TimerGlobal.nextLevelToLoadNumber != -1)
                 StartCoroutine(SceneChanger.ChangeScene(TimerGlobal.nextLevelToLoadNumber));
             else StartCoroutine(SceneChanger.ChangeScene("0.3 - Menu" + (MobileStats.currentTier + 1).ToString()));
         }

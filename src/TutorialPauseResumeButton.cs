@@ -2,20 +2,6 @@ using UnityEngine;
 
 public class TutorialPauseResumeButton : MonoBehaviour {
 
-	// Update is called once per frame
-	void Update ()
-	{
-		// The back key acts only on the object whose name contains "Resume", but the click sound
-		// plays on every button.
-		if( Input.GetKeyDown( KeyCode.Escape ) )
-		{
-			SoundManager.PlaySound( SoundManager.clipGenericClick, transform );
-			
-			if(this.name.Contains("Resume") == true)
-				this.transform.parent.parent.SendMessage("PauseGame", SendMessageOptions.DontRequireReceiver);
-		}
-	}
-	
 	void OnMouseDown()
 	{
 		SoundManager.PlaySound( SoundManager.clipGenericClick, transform );

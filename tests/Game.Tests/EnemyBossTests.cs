@@ -130,13 +130,6 @@ public class EnemyBossTests : GameTest
 		};
 	}
 
-	static float Until(Func<bool> done, float seconds)
-	{
-		float time = 0;
-		for (; !done() && time < seconds; time += EngineHost.FrameTime) EngineHost.Frame();
-		return time;
-	}
-
 	static bool Within(float seconds, Func<bool> done) { return Until(done, seconds) < seconds; }
 
 	static GameObject Clone(string name) { return GameObject.Find(name + "(Clone)"); }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
@@ -50,6 +51,38 @@ public abstract class GameTest
 		setup(go);
 		go.active = true;
 		return go;
+	}
+
+	// Runs frames until done or the time is up; gives the time run.
+	protected static float Until(Func<bool> done, float seconds)
+	{
+		float time = 0;
+		for (; !done() && time < seconds; time += EngineHost.FrameTime) EngineHost.Frame();
+		return time;
+	}
+
+	// A menu scene as the host holds it: the GUI camera and the starter.
+	protected static void MenuScene()
+	{
+		Build("GUICamera", go => go.AddComponent<Camera>());
+		Build("Starter", go => go.AddComponent<StarterMenu>());
+	}
+
+	// A scene object carrying T, with a child for each of its label, renderer and object fields
+	// (five for an array), named after the field, as the scene's panel holds them.
+	protected static T Panel<T>(string name, Action<T> setup = null, Transform parent = null) where T : Component
+	{
+		return Build(name, go =>
+		{
+			T panel = go.AddComponent<T>();
+			foreach (FieldInfo f in typeof(T).GetFields())
+			{
+				if (f.FieldType == typeof(TextMesh) || f.FieldType == typeof(Renderer)) f.SetValue(panel, LevelScene.Child(f.Name, go.transform).AddComponent(f.FieldType.Name));
+				else if (f.FieldType == typeof(GameObject)) f.SetValue(panel, LevelScene.Child(f.Name, go.transform));
+				else if (f.FieldType == typeof(GameObject[])) f.SetValue(panel, Enumerable.Range(1, 5).Select(i => LevelScene.Child(f.Name + i, go.transform)).ToArray());
+			}
+			if (setup != null) setup(panel);
+		}, parent).GetComponent<T>();
 	}
 
 	protected static void Tap(GameObject go) { go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver); }

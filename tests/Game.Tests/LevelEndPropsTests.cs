@@ -5,8 +5,7 @@ using Xunit;
 // and effects).
 public class LevelEndPropsTests : GameTest
 {
-	GameObject enemy, resume, retry, menu;
-	PauseGameHandler pause;
+	GameObject enemy;
 
 	StatusDisplay status { get { return LevelScene.Hud.levelFinisher; } }
 
@@ -22,22 +21,15 @@ public class LevelEndPropsTests : GameTest
 			soldier.GetComponent<BasicStateMachine>().experienceValue = 450;
 			return new[] { soldier };
 		}, new Vector3(0, 3.35f, 30));
-		System.Action<string> build = EngineHost.LevelLoaded;
-		EngineHost.LevelLoaded = name => { build(name); if (name == LevelScene.Name) PauseButtons(); };
-		PauseButtons();
 		EngineHost.Run(3f);
 		enemy = GameObject.Find("Soldier(Clone)");
 	}
 
-	// The pause window's buttons, two levels under the handler, hidden with the window.
-	void PauseButtons()
+	// A button of the pause window, two levels under the handler, hidden with the window.
+	static GameObject PauseWindowButton(string name)
 	{
-		pause = GameObject.Find("PauseHolder").GetComponent<PauseGameHandler>();
-		Transform w = pause.pauseWindow.transform;
-		resume = Build("ResumeButton", b => b.AddComponent<PauseResumeButton>().pauseHandler = pause, w);
-		retry = Build("RetryButton", b => b.AddComponent<PauseResumeButton>().pauseHandler = pause, w);
-		menu = Build("MenuButton", b => b.AddComponent<PauseResumeButton>().pauseHandler = pause, w);
-		pause.pauseWindow.SetActiveRecursively(false);
+		foreach (Transform button in LevelScene.Pause.pauseWindow.transform) if (button.name == name) return button.gameObject;
+		return null;
 	}
 
 	[Fact]
@@ -66,7 +58,7 @@ public class LevelEndPropsTests : GameTest
 
 		Tap(GameObject.Find("Menu"));
 		EngineHost.Run(1f);
-		Assert.StartsWith("0.3 - Menu", Application.loadedLevelName);
+		Assert.Equal("0.3 - Menu1", Application.loadedLevelName);
 		AssertNoErrors();
 	}
 
@@ -103,35 +95,37 @@ public class LevelEndPropsTests : GameTest
 	public void PauseResumeEscapeBackgroundRetryAndMenu()
 	{
 		StartLevel();
+		PauseGameHandler pause = LevelScene.Pause;
 		Assert.False(pause.pauseWindow.active);
 		Tap(GameObject.Find("PauseButton"));
 		EngineHost.Frame();
 		Assert.True(MobileGlobal.pausedGame && pause.pauseWindow.active);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.InRange(SoundManager.musicSoundVolume, 1e-12f, 1e-6f);
-		Tap(resume);
+		Tap(PauseWindowButton("ResumeButton"));
 		EngineHost.Frame();
 		Assert.False(MobileGlobal.pausedGame || pause.pauseWindow.active);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(1f, SoundManager.musicSoundVolume);
 
+		// One toggle a press, though the Resume button updates before the handler.
 		EngineHost.PressKey(KeyCode.Escape);
 		EngineHost.Frame();
-		Assert.True(MobileGlobal.pausedGame);
+		Assert.True(MobileGlobal.pausedGame && pause.pauseWindow.active);
 		EngineHost.PressKey(KeyCode.Escape);
 		EngineHost.Frame();
-		Assert.False(MobileGlobal.pausedGame);
+		Assert.False(MobileGlobal.pausedGame || pause.pauseWindow.active);
 		EngineHost.SendApplicationPause(true);
 		EngineHost.SendApplicationPause(true);
 		Assert.True(MobileGlobal.pausedGame && pause.pauseWindow.active);
 
-		Tap(retry);
+		Tap(PauseWindowButton("RetryButton"));
 		EngineHost.Run(1f);
 		Assert.Equal(new[] { LevelScene.Name, LevelScene.Name }, EngineHost.LoadedLevels);
 		Assert.False(MobileGlobal.pausedGame);
 		Assert.Equal(1f, Time.timeScale);
 		Tap(GameObject.Find("PauseButton"));
-		Tap(menu);
+		Tap(PauseWindowButton("MenuButton"));
 		EngineHost.Run(1f);
 		Assert.Equal("0.3 - Menu1", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);

@@ -14,6 +14,7 @@ public static class LevelScene
 	public static InterfaceController Hud { get; private set; }
 	public static Camera GuiCamera { get; private set; }
 	public static GameObject Player { get; private set; }
+	public static PauseGameHandler Pause { get; private set; }
 
 	// Loads the level the way a scene change does (the slot already loaded); the host then builds
 	// the scene, with wave() making the wave's enemy templates in it.
@@ -120,52 +121,26 @@ public static class LevelScene
 		return hud;
 	}
 
-	static void Build(int levelNumber, GameObject[][] waves, Action boss, Vector3[] spawnPoints)
+	// The finish screen that the HUD shows the result on.
+	public static StatusDisplay FinishScreen(InterfaceController hud)
 	{
-		PauseGameHandler pause = null;
-		GameObject levelStarter = null;
-		GameTest.Build("GUICamera", gui =>
+		return GameTest.Build("LevelFinishHolder", go =>
 		{
-			Transform t = gui.transform;
-			t.position = new Vector3(0, 500, 0);
-			GuiCamera = gui.AddComponent<Camera>();
-			gui.AddComponent<TouchHandlerBasic>();
-			InterfaceController hud = Hud = AddHud(gui);
-			hud.bossLevel = boss != null;
-			Button("Potion", hud.potionContainer, new Vector3(-1, 0, 0));
-			levelStarter = Child<Animation>("LevelStarter", t).gameObject;
+			StatusDisplay status = hud.levelFinisher = go.AddComponent<StatusDisplay>();
+			Transform w = (status.window = Child("Window", go.transform)).transform;
+			status.resultText = Child<TextMesh>("Result", w);
+			status.goldText = Child<TextMesh>("Gold", w);
+			status.diamondText = Child<TextMesh>("Diamonds", w);
+			status.experienceText = Child<TextMesh>("Experience", w);
+			status.levelUpText = Child<TextMesh>("LevelUp", w);
+			status.unlockText = Child<TextMesh>("Unlock", w);
+		}, hud.transform).GetComponent<StatusDisplay>();
+	}
 
-			GameTest.Build("PauseHolder", go =>
-			{
-				pause = go.AddComponent<PauseGameHandler>();
-				pause.pauseWindow = Child("PauseWindow", go.transform);
-			}, t);
-			Button("PauseButton", hud.pauseGuiContainer, new Vector3(0, -1.5f, 0)).AddComponent<PauseButton>().pauseHandler = pause;
-			GameTest.Build("AchievementHandler", go =>
-			{
-				GameObject w = Child<Animation>("AchievementWindow", go.transform).gameObject;
-				AchievementWindowBehaviour window = w.AddComponent<AchievementWindowBehaviour>();
-				window.achString = Child<TextMesh>("Text", window.transform);
-				window.achIcon = Child<Renderer>("Icon", window.transform);
-				window.achPoints = Child<TextMesh>("Points", window.transform);
-				go.AddComponent<AchievementHandler>().windowBehaviour = window;
-			}, t);
-			GameTest.Build("LevelFinishHolder", go =>
-			{
-				StatusDisplay status = hud.levelFinisher = go.AddComponent<StatusDisplay>();
-				Transform w = (status.window = Child("Window", go.transform)).transform;
-				status.resultText = Child<TextMesh>("Result", w);
-				status.goldText = Child<TextMesh>("Gold", w);
-				status.diamondText = Child<TextMesh>("Diamonds", w);
-				status.experienceText = Child<TextMesh>("Experience", w);
-				status.levelUpText = Child<TextMesh>("LevelUp", w);
-				status.unlockText = Child<TextMesh>("Unlock", w);
-				SceneChangerCaller menu = Button("Menu", w, Vector3.zero).AddComponent<SceneChangerCaller>();
-				menu.levelToLoad = "0.3 - Menu";
-				menu.isGoingToMenu = true;
-			}, t);
-		});
-
+	// The main camera that follows the player, the ground and the player, with setup adding a
+	// scene's own scripts before CharacterHandler.
+	public static GameObject CamerasGroundAndPlayer(Action<GameObject> setup)
+	{
 		GameTest.Build("MainCamera", go =>
 		{
 			go.tag = "MainCamera";
@@ -181,7 +156,7 @@ public static class LevelScene
 			ground.AddComponent<Collider>();
 		}
 
-		Player = GameTest.Build("Sorin", go =>
+		return GameTest.Build("Sorin", go =>
 		{
 			Transform t = go.transform;
 			go.layer = 10;
@@ -192,6 +167,7 @@ public static class LevelScene
 			go.AddComponent<PlayerHealthHandler>();
 			Trigger(Child("GroundChecker", t, new Vector3(0, -3.35f, 0))).gameObject.AddComponent<GroundChecker>();
 			Child<TimedTrailRenderer>("Trail", t);
+			if (setup != null) setup(go);
 			CharacterHandler character = go.AddComponent<CharacterHandler>();
 			character.movementSpeed = 10;
 			character.shadow = Child("Shadow", t);
@@ -207,6 +183,52 @@ public static class LevelScene
 			Trigger(character.damageColliderNew);
 			character.damageColliderNew.AddComponent<DamageDealerNew>();
 		});
+	}
+
+	static void Build(int levelNumber, GameObject[][] waves, Action boss, Vector3[] spawnPoints)
+	{
+		GameObject levelStarter = null;
+		GameTest.Build("GUICamera", gui =>
+		{
+			Transform t = gui.transform;
+			t.position = new Vector3(0, 500, 0);
+			GuiCamera = gui.AddComponent<Camera>();
+			gui.AddComponent<TouchHandlerBasic>();
+			InterfaceController hud = Hud = AddHud(gui);
+			hud.bossLevel = boss != null;
+			Button("Potion", hud.potionContainer, new Vector3(-1, 0, 0));
+			levelStarter = Child<Animation>("LevelStarter", t).gameObject;
+
+			// The Resume button is made before its handler, so it updates first (Unity sets no order).
+			GameObject resume = new GameObject("ResumeButton");
+			GameTest.Build("PauseHolder", go =>
+			{
+				Pause = go.AddComponent<PauseGameHandler>();
+				Transform w = (Pause.pauseWindow = Child("PauseWindow", go.transform)).transform;
+				resume.transform.parent = w;
+				foreach (GameObject button in new[] { resume, Child("RetryButton", w), Child("MenuButton", w) })
+					button.AddComponent<PauseResumeButton>().pauseHandler = Pause;
+			}, t);
+			Button("PauseButton", hud.pauseGuiContainer, new Vector3(0, -1.5f, 0)).AddComponent<PauseButton>().pauseHandler = Pause;
+			GameTest.Build("AchievementHandler", go =>
+			{
+				GameObject w = Child<Animation>("AchievementWindow", go.transform).gameObject;
+				AchievementWindowBehaviour window = w.AddComponent<AchievementWindowBehaviour>();
+				window.achString = Child<TextMesh>("Text", window.transform);
+				window.achIcon = Child<Renderer>("Icon", window.transform);
+				window.achPoints = Child<TextMesh>("Points", window.transform);
+				go.AddComponent<AchievementHandler>().windowBehaviour = window;
+			}, t);
+			GameTest.Build("Menu", go =>
+			{
+				go.layer = GuiLayer;
+				go.AddComponent<Collider>();
+				SceneChangerCaller menu = go.AddComponent<SceneChangerCaller>();
+				menu.levelToLoad = "0.3 - Menu";
+				menu.isGoingToMenu = true;
+			}, FinishScreen(hud).window.transform);
+		});
+		Player = CamerasGroundAndPlayer(null);
 
 		GameTest.Build("RequiredScripts", go =>
 		{

@@ -26,14 +26,6 @@ public class LevelSkillTests : GameTest
 		LevelScene.Load(1, wave, spawnPoints);
 	}
 
-	// Runs frames until done or the time is up; gives the time run.
-	static float Until(Func<bool> done, float seconds)
-	{
-		float time = 0;
-		for (; !done() && time < seconds; time += EngineHost.FrameTime) EngineHost.Frame();
-		return time;
-	}
-
 	// The alpha cutoff a HUD fill shows; the stand-in's Material has no public getter.
 	static float Cutoff(Renderer r)
 	{

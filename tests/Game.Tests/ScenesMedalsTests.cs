@@ -5,13 +5,6 @@ using Xunit;
 // Jobs 5 (change scenes), 6 (vote prompt) and 9 (medals).
 public class ScenesMedalsTests : GameTest
 {
-	// A menu scene as the host holds it: the GUI camera and the starter.
-	static void MenuScene()
-	{
-		Build("GUICamera", go => go.AddComponent<Camera>());
-		Build("Starter", go => go.AddComponent<StarterMenu>());
-	}
-
 	static GameObject Button<T>(string name, System.Action<T> setup) where T : MonoBehaviour
 	{
 		return Build(name, go => setup(go.AddComponent<T>()));
@@ -141,7 +134,7 @@ public class ScenesMedalsTests : GameTest
 	}
 
 	[Fact]
-	public void AfterPlayTimeTheVotePageComesCancelSnoozesAndGoesOnVoteOpensTheLink()
+	public void AfterPlayTimeTheVotePageComesCancelSnoozesAndGoesOnEvenAfterRetryVoteOpensTheLink()
 	{
 		LoadedSlot();
 		TimerGlobal.timeSinceStartUp = 600f; // play time read back from the save
@@ -164,6 +157,15 @@ public class ScenesMedalsTests : GameTest
 		EngineHost.Run(178f);
 		Assert.False(TimerGlobal.timeToVote);
 		EngineHost.Run(2f);
+		// Retry, which asks for the scene by number: Cancel reloads it.
+		Build("PauseHolder", go => go.AddComponent<PauseGameHandler>().pauseWindow = new GameObject("PauseWindow")).GetComponent<PauseGameHandler>().Retry();
+		EngineHost.Run(1f);
+		Assert.Equal("0.9 - Vote Page", Application.loadedLevelName);
+		Tap(GameObject.Find("Cancel"));
+		EngineHost.Run(1f);
+		Assert.Equal("0.4 - Options", Application.loadedLevelName);
+
+		EngineHost.Run(180f);
 		Tap(GameObject.Find("Options"));
 		EngineHost.Run(1f);
 		Assert.Equal("0.9 - Vote Page", Application.loadedLevelName);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,11 +15,6 @@ public class ShopTests : GameTest
 		PlayerStats.diamond = diamond;
 	}
 
-	static T Add<T>(GameObject parent, string name) where T : Component
-	{
-		return Build(name, go => go.AddComponent<T>(), parent.transform).GetComponent<T>();
-	}
-
 	static GameObject Find(GameObject root, string name)
 	{
 		foreach (Transform child in root.transform)
@@ -34,24 +28,6 @@ public class ShopTests : GameTest
 	static ItemShopItemWeaponBehaviour Row(GameObject items, string weaponId)
 	{
 		return items.transform.GetComponentsInChildren<ItemShopItemWeaponBehaviour>().Single(row => row.weaponId == weaponId);
-	}
-
-	// A scene object carrying T, with a child for each of its label, renderer and object fields
-	// (five for an array), named after the field, as the scene's panel holds them.
-	static T Panel<T>(string name, Action<T> setup = null, Transform parent = null) where T : Component
-	{
-		return Build(name, go =>
-		{
-			T panel = go.AddComponent<T>();
-			foreach (FieldInfo f in typeof(T).GetFields())
-			{
-				if (f.FieldType == typeof(TextMesh)) f.SetValue(panel, Add<TextMesh>(go, f.Name));
-				else if (f.FieldType == typeof(Renderer)) f.SetValue(panel, Add<Renderer>(go, f.Name));
-				else if (f.FieldType == typeof(GameObject)) f.SetValue(panel, Build(f.Name, c => { }, go.transform));
-				else if (f.FieldType == typeof(GameObject[])) f.SetValue(panel, Enumerable.Range(1, 5).Select(i => Build(f.Name + i, c => { }, go.transform)).ToArray());
-			}
-			if (setup != null) setup(panel);
-		}, parent).GetComponent<T>();
 	}
 
 	[Fact]

@@ -15,12 +15,6 @@ public abstract class StartSceneTest : GameTest
 		Build("Intro", go => go.AddComponent<StarterIntro>());
 	}
 
-	protected static void MenuScene()
-	{
-		Build("GUICamera", go => go.AddComponent<Camera>());
-		Build("Starter", go => go.AddComponent<StarterMenu>());
-	}
-
 	protected static GameObject LanguageFlag(string code)
 	{
 		return Build("Flag-" + code, go => go.AddComponent<LanguageSelector>().language = code);

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,9 +11,9 @@ public class TutorialTests : GameTest
 	Transform spawns;
 	StatusDisplay status;
 
-	static GameObject Child(string name, Transform parent, int x = 0, string layer = "Default")
+	static GameObject Child(string name, Transform parent, int x = 0)
 	{
-		return LevelScene.Child(name, parent, new Vector3(x, 0, 0), LayerMask.NameToLayer(layer));
+		return LevelScene.Child(name, parent, new Vector3(x, 0, 0));
 	}
 
 	static T Child<T>(string name, Transform parent) where T : Component { return Child(name, parent).AddComponent<T>(); }
@@ -32,20 +31,6 @@ public class TutorialTests : GameTest
 		return steps;
 	}
 
-	// A scene object carrying T, with a child for each of its label, renderer and object fields.
-	static T Panel<T>(string name, Transform parent) where T : Component
-	{
-		return Build(name, go =>
-		{
-			T panel = go.AddComponent<T>();
-			foreach (FieldInfo f in typeof(T).GetFields())
-			{
-				if (f.FieldType == typeof(TextMesh) || f.FieldType == typeof(Renderer)) f.SetValue(panel, Child(f.Name, go.transform).AddComponent(f.FieldType.Name));
-				else if (f.FieldType == typeof(GameObject)) f.SetValue(panel, Child(f.Name, go.transform));
-			}
-		}, parent).GetComponent<T>();
-	}
-
 	// A menu scene's cameras and starter, and the player as the level tutorial leaves them.
 	static void MenuScene(float level, float gold)
 	{
@@ -53,9 +38,8 @@ public class TutorialTests : GameTest
 		SaveGame.Load();
 		PlayerStats.playerLevel = level;
 		PlayerStats.gold = gold;
-		Build("GUICamera", go => go.AddComponent<Camera>());
 		Build("MainCamera", go => { go.tag = "MainCamera"; go.AddComponent<Camera>(); });
-		Build("Starter", go => go.AddComponent<StarterMenu>());
+		MenuScene();
 	}
 
 	// The button that leaves a shop tutorial for the menu at its last step.
@@ -89,58 +73,16 @@ public class TutorialTests : GameTest
 					Child<TutorialPauseResumeButton>(button + "Button", window.transform);
 			}, t);
 
-			Build("LevelFinishHolder", go =>
-			{
-				status = hud.levelFinisher = go.AddComponent<StatusDisplay>();
-				Transform w = (status.window = Child("Window", go.transform)).transform;
-				status.resultText = Child<TextMesh>("Result", w);
-				status.goldText = Child<TextMesh>("Gold", w);
-				status.diamondText = Child<TextMesh>("Diamonds", w);
-				status.experienceText = Child<TextMesh>("Experience", w);
-				status.levelUpText = Child<TextMesh>("LevelUp", w);
-				status.unlockText = Child<TextMesh>("Unlock", w);
-			}, t);
+			status = LevelScene.FinishScreen(hud);
 
 			steps = Steps<TutorialTapStep>(19, t, 0, 1, 2, 4, 6, 7, 8, 11, 13, 17);
 			Child<TutorialMouseUsePotion>("Potion", steps[12].transform);
 			Child<TutorialGameNextButton>("Next", steps[18].transform);
 		});
 
-		Build("MainCamera", go =>
+		player = LevelScene.CamerasGroundAndPlayer(go =>
 		{
-			go.tag = "MainCamera";
-			go.transform.eulerAngles = new Vector3(45, 0, 0);
-			go.AddComponent<Camera>();
-			go.AddComponent<CameraSmoothFollow>();
-		});
-		// The floor the feet stand on and the plane skills are aimed at, both topped at y = 0.
-		foreach (string layer in new[] { "Ground", "TargetGround" })
-		{
-			GameObject ground = Child(layer, null, 0, layer);
-			ground.transform.position = new Vector3(0, -0.5f, 0);
-			ground.transform.localScale = new Vector3(400, 1, 400);
-			ground.AddComponent<Collider>();
-		}
-
-		player = Build("Sorin", go =>
-		{
-			Transform t = go.transform;
-			go.layer = 10;
-			t.position = LevelScene.PlayerStart;
-			go.AddComponent<Rigidbody>();
-			go.AddComponent<CapsuleCollider>();
-			go.AddComponent<Animation>();
-			go.AddComponent<PlayerHealthHandler>();
-			LevelScene.Trigger(LevelScene.Child("GroundChecker", t, new Vector3(0, -3.35f, 0))).gameObject.AddComponent<GroundChecker>();
-			Child<TimedTrailRenderer>("Trail", t);
 			if (walkDistance > 0) go.AddComponent<TutorialHandlerPlayer>().tutorialMovementDistance = walkDistance;
-			CharacterHandler character = go.AddComponent<CharacterHandler>();
-			character.movementSpeed = 10;
-			character.shadow = Child("Shadow", t);
-			character.torsoTransform = character.placeholderDamageFront = character.placeholderSpellHand = Child("Torso", t).transform;
-			character.mainHandTransform = character.offHandTransform = Child("Hand", t).transform;
-			character.skillAreaPrefab = EngineHost.MakeAsset(new GameObject("skillArea"));
-			character.damageCollider = MobileGlobal.damageCollider;
 		});
 
 		spawns = Build("Respawn-Areas-Desert", go =>
@@ -251,7 +193,7 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
-	public void LevelTutorialWaitsBehindThePauseScreenAdvancesOnceOnAWalkAndRetryStartsOver()
+	public void LevelTutorialWaitsBehindThePauseScreenAdvancesOnceOnAWalkRetryStartsOverAndDeathLosesIt()
 	{
 		walkDistance = 2;
 		StartTutorialLevel();
@@ -285,6 +227,12 @@ public class TutorialTests : GameTest
 		Assert.Equal(new[] { "00", "00" }, EngineHost.LoadedLevels);
 		Assert.Equal(0, TutorialGlobal.currentStep);
 		Assert.Equal(1f, Time.timeScale);
+
+		// Killed in the tutorial, the player loses the level.
+		player.GetComponent<HealthHandler>().TakeDamage(1000);
+		EngineHost.Run(3f);
+		Assert.True(MobileGlobal.levelFinished && MobileGlobal.levelLost);
+		Assert.Equal("Level Failed!", status.resultText.text);
 		AssertNoErrors();
 	}
 
@@ -338,8 +286,8 @@ public class TutorialTests : GameTest
 			shop.mainHandTransform = shop.offHandTransform = Child("Hand", go.transform).transform;
 			shop.itemScroll = Child<ScrollableObject>("Scroll", go.transform);
 			shop.itemScroll.targetTransform = items;
-			shop.currentStatus = Panel<ItemShopPlayerStatus>("Current", go.transform);
-			shop.equippedStatus = Panel<ItemShopPlayerStatus>("Equipped", go.transform);
+			shop.currentStatus = Panel<ItemShopPlayerStatus>("Current", null, go.transform);
+			shop.equippedStatus = Panel<ItemShopPlayerStatus>("Equipped", null, go.transform);
 			shop.meleeSelectedCategory = Child("MeleeSelected", go.transform);
 			shop.magicSelectedCategory = Child("MagicSelected", go.transform);
 			shop.potionSelectedCategory = Child("PotionSelected", go.transform);
@@ -407,10 +355,10 @@ public class TutorialTests : GameTest
 			TutorialSkillAreaHandler area = go.AddComponent<TutorialSkillAreaHandler>();
 			area.objectsVisible = 4;
 			area.statusBar = Child("StatusBar", go.transform);
-			equipped = Panel<TutorialSkillEquippedShop>("Equipped", go.transform);
+			equipped = Panel<TutorialSkillEquippedShop>("Equipped", null, go.transform);
 			equipped.skillType = 2;
 			slot = Child<TutorialSkillTypeSelector>("Slot", equipped.transform).gameObject;
-			selected = Panel<TutorialSkillSelectedShop>("Selected", go.transform);
+			selected = Panel<TutorialSkillSelectedShop>("Selected", null, go.transform);
 			buy = Child<TutorialSkillBuyButton>("BuyGold", selected.skillBuyGold.transform).gameObject;
 			equip = Child<TutorialSkillEquipButton>("Equip", selected.skillEquip.transform).gameObject;
 			list = Child<TutorialSkillShopItens>("Items", go.transform);
