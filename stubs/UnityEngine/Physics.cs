@@ -115,17 +115,25 @@ namespace UnityEngine
 			return false;
 		}
 
+		// A Rigidbody on the collider's object or a parent.
+		static bool HasBody(Transform t)
+		{
+			for (; t != null; t = t.parent) if (t.rigidbody != null) return true;
+			return false;
+		}
+
 		// Moves the bodies, then sends trigger and collision messages for the overlaps that began,
-		// lasted or ended in this step.
+		// lasted or ended in this step; as in Unity, only where one of the two has a body.
 		internal static void Step(float dt)
 		{
 			foreach (GameObject go in World.objects.ToArray())
 				if (go.activeSelf) foreach (Component c in go.components) if (c is Rigidbody body) body.Move(dt);
 			List<Collider> all = Colliders();
+			List<bool> bodies = all.ConvertAll(c => HasBody(c.transform));
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
-					if (!Ignored(all[i].gameObject.layer, all[j].gameObject.layer) && !Related(all[i].transform, all[j].transform) && Overlap(all[i], all[j]))
+					if ((bodies[i] || bodies[j]) && !Ignored(all[i].gameObject.layer, all[j].gameObject.layer) && !Related(all[i].transform, all[j].transform) && Overlap(all[i], all[j]))
 						now.Add(Tuple.Create(all[i], all[j]));
 			foreach (var pair in now)
 			{

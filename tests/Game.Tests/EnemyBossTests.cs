@@ -260,20 +260,25 @@ public class EnemyBossTests : GameTest
 		go.active = true;
 	}
 
-	// Summon spots: feet on the arena's ground.
+	// Summon spots: feet on the arena's ground, kinematic bodies so that they meet it.
 	static GroundChecker[] Spots(params float[] xs)
 	{
-		return xs.Select(x => { GameObject go = LevelScene.Child("SummonSpot", null, new Vector3(x, 0, 15)); LevelScene.Trigger(go); return go.AddComponent<GroundChecker>(); }).ToArray();
+		return xs.Select(x =>
+		{
+			GameObject go = LevelScene.Child("SummonSpot", null, new Vector3(x, 0, 15));
+			LevelScene.Trigger(go);
+			go.AddComponent<Rigidbody>().isKinematic = true;
+			return go.AddComponent<GroundChecker>();
+		}).ToArray();
 	}
 
-	// A lasting hazard: a damage area at the height of the player's body, clear of the ground (the
-	// stand-in, unlike Unity, also reports trigger stays between two bodiless colliders).
+	// A lasting hazard: a damage area from the ground up past the player's body.
 	static GameObject Lasting<T>(string name, Action<T, LastingDamageDealer> setup) where T : Component
 	{
 		GameObject go = Part(name);
-		GameObject area = Part("Area", go.transform, 0, 3.35f);
+		GameObject area = Part("Area", go.transform);
 		area.layer = LayerMask.NameToLayer("EnemyAttack");
-		EngineHost.SetCollider(area.AddComponent<Collider>(), new Vector3(8, 2, 8), true);
+		EngineHost.SetCollider(area.AddComponent<Collider>(), new Vector3(8, 8, 8), true);
 		setup(go.AddComponent<T>(), area.AddComponent<LastingDamageDealer>());
 		return EngineHost.MakeAsset(go);
 	}

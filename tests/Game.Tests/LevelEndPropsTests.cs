@@ -132,10 +132,11 @@ public class LevelEndPropsTests : GameTest
 		AssertNoErrors();
 	}
 
-	// Job 20: a crate that anything but the player or an enemy hits breaks into debris, whose
-	// pieces fly off, stop colliding at 6 s, go at 8 s, and whose holder goes at 9 s.
+	// Job 20: a crate standing on the ground stays whole until anything but the player or an enemy
+	// hits it, a skill's bolt here; it breaks into debris, whose pieces fly off, stop colliding at
+	// 6 s, go at 8 s, and whose holder goes at 9 s.
 	[Fact]
-	public void CrateHitBreaksIntoDebrisThatClearsAway()
+	public void CrateOnTheGroundStaysWholeUntilABoltBreaksItIntoDebrisThatClearsAway()
 	{
 		GameObject broken = new GameObject("crate-broken");
 		broken.active = false;
@@ -156,12 +157,22 @@ public class LevelEndPropsTests : GameTest
 			go.AddComponent<Collider>();
 			go.AddComponent<DestroyableObject>().destroyedPrefab = broken;
 		});
-		GameObject player = Build("Sorin", go => { go.layer = 10; go.AddComponent<Collider>(); go.transform.position = new Vector3(0, 0, 9); });
-		EngineHost.Frame();
+		Build("Ground", go =>
+		{
+			go.transform.position = new Vector3(0, -1.5f, 10);
+			go.transform.localScale = new Vector3(20, 1, 20);
+			go.AddComponent<Collider>();
+		});
+		GameObject player = Build("Sorin", go => { go.layer = 10; go.AddComponent<Rigidbody>(); go.AddComponent<Collider>(); go.transform.position = new Vector3(0, 0, 9); });
+		EngineHost.Run(0.5f);
 		Assert.NotNull(GameObject.Find("Crate"));
 
 		player.active = false;
-		Build("Rock", go => { go.AddComponent<Collider>(); go.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 20); });
+		FrostboltProjectileBehaviour bolt = ((GameObject)Resources.Load("FrostboltProjectile")).GetComponent<FrostboltProjectileBehaviour>();
+		bolt.direction = new Vector3(0, 0, 1);
+		bolt.speed = 20;
+		bolt.range = 50;
+		Object.Instantiate(bolt.gameObject, Vector3.zero, Quaternion.identity);
 		EngineHost.Run(0.5f);
 		Assert.Null(GameObject.Find("Crate"));
 		GameObject debris = GameObject.Find("crate-broken(Clone)");
