@@ -89,6 +89,10 @@ public class BasicAnimator : MonoBehaviour {
 	}
 	
 	protected virtual void AnimateCharacter() {
+		// A dead enemy is not animated, so its death is not overwritten.
+		if(enemySM.dead)
+			return;
+		
 		// Landing plays only on the step where falling changes from true to false.
 		if(lastFalling && !enemySM.falling)
 			StartCoroutine(PlayLanding());

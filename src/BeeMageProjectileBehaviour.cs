@@ -50,6 +50,7 @@ public class BeeMageProjectileBehaviour : MonoBehaviour
 				colHealth.TakeDamage(damage);
 				// Knockback points from the fireball to the player.
 				col.rigidbody.AddForce((col.transform.position - transform.position).normalized*force,ForceMode.Impulse);
+				StopAllCoroutines();
 				StartCoroutine(TimedDestruction(0.0f));
 			}
 			else
@@ -75,6 +76,7 @@ public class BeeMageProjectileBehaviour : MonoBehaviour
 		particleContinuous.transform.parent = null;
 		particleContinuous.emissionRate = 0f;
 		Destroy(particleBall);
+		Destroy(collider);
 		Destroy(tempBurst, 1f);
 		Destroy(particleContinuous.gameObject, 1f);
 		// The one second delay gives the burst and trail time to play before everything is

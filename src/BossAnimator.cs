@@ -45,6 +45,9 @@ public class BossAnimator : MonoBehaviour {
 	}
 	
 	private void AnimateCharacter() {
+		// A dead boss is not animated, so its death is not overwritten.
+		if(enemySM.dead)
+			return;
 		if(!enemySM.attacking) {
 			if(enemySM.moving)
 				myAnimation.CrossFade(animNameRunning, 0.3f, PlayMode.StopAll);

@@ -34,7 +34,8 @@ public class BossStateMachine : MonoBehaviour {
 	[HideInInspector]
 	public bool attacking;
 	private float atkCooldownTimer;
-	private bool dead;
+	[HideInInspector]
+	public bool dead;
 	
 	private BossAnimator bossAnimator;
 	private GroundChecker groundChecker;
@@ -66,8 +67,8 @@ public class BossStateMachine : MonoBehaviour {
 			if(!attacking && targetHealthHandler.health > 0) {
 				if(((targetTransform.position - myTransform.position).sqrMagnitude) > attackRange * attackRange) {
 					movementDirection = targetTransform.position - myTransform.position;
-					// Unlike the basic enemy, y is not zeroed here, so height differences feed
-					// into the force.
+					// As for the basic enemy, y is zeroed, so the boss walks on the ground.
+					movementDirection.y = 0;
 					if(movementDirection.sqrMagnitude > 1)
 						movementDirection.Normalize();
 					

@@ -158,7 +158,7 @@ public class CharacterInputController : MonoBehaviour
 					movementPad.position = movementDirection * 2 + initialPadPos;
 				}
 			}
-			else if (touch.phase == TouchPhase.Ended || MobileGlobal.levelEnded) //Move ended
+			else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled || MobileGlobal.levelEnded) //Move ended
 			{
 				dragIndex = -1; //Reset pointing values
 				movementPad.position = initialPadPos;

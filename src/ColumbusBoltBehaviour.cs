@@ -74,8 +74,8 @@ public class ColumbusBoltBehaviour : MonoBehaviour {
 	
 	IEnumerator TimedDestruction (float waitTime)
 	{
+		yield return new WaitForSeconds (waitTime);
 		if (collider) {
-			yield return new WaitForSeconds (waitTime);
 			SoundManager.PlaySound (boltBurst, myTransform);	// Use SoundManager
 			Destroy (collider);	// Prevent retrigger.
 			// Detached so the trail keeps fading after the bolt is gone.

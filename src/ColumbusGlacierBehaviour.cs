@@ -23,10 +23,12 @@ public class ColumbusGlacierBehaviour : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each collision spawns a new damage collider; only the visual and sound teardown is guarded
-	/// by destroyed.
+	/// Only the first collision spawns a damage collider; later ones, while the projectile lingers,
+	/// do nothing.
 	/// </summary>
 	void OnCollisionEnter(Collision col) {
+		if (destroyed)
+			return;
 		GameObject dmgCol = (GameObject)Instantiate(MobileGlobal.damageColliderNPC, myTransform.position, myTransform.rotation);
 		DamageDealer dmgScript = dmgCol.GetComponent<DamageDealer>();
 		dmgScript.damage = damage;

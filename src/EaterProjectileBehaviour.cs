@@ -33,6 +33,7 @@ public class EaterProjectileBehaviour : MonoBehaviour
 			{
 				targetHealthHandler.TakeDamage(damage);
 				col.rigidbody.AddForce((col.transform.position - transform.position).normalized*force, ForceMode.Impulse);
+				StopAllCoroutines();
 				StartCoroutine(TimedDestruction(0));
 			}
 			else

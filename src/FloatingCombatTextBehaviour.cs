@@ -14,8 +14,10 @@ public class FloatingCombatTextBehaviour : MonoBehaviour
     {
         myTransform = transform;
         myTransform.position += new Vector3(0, 0.1f, 0);
-        // Keeps the starting RGB so Update changes only alpha.
+        // Keeps the starting RGB so Update changes only alpha; the font material is shared, so
+        // alpha starts again from full.
         myColor = myGUItext.material.color;
+        myGUItext.material.color = new Color(myColor.r, myColor.g, myColor.b, 1f);
     }
 
     public void DisplayDamage(string damageMessage)

@@ -11,6 +11,12 @@ public class LastingDamageDealer : MonoBehaviour {
 	
 	private bool onCooldown;
 	
+	// A duration of 0 leaves the area to its owner, which removes it.
+	void Start () {
+		if(duration > 0)
+			StartCoroutine(AutoDestroyer(duration));
+	}
+	
 	void OnTriggerStay (Collider col) {
 		// The cooldown starts on any staying collider, even one outside the damaged layers. There
 		// is one hit at most per cooldown across all contacts.

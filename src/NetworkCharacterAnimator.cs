@@ -129,5 +129,7 @@ public class NetworkCharacterAnimator : MonoBehaviour
 		// No fade and StopAll, so every layer, skills included, is cut at once.
 		animation.CrossFade(animationNames['2'], 0, PlayMode.StopAll);
 		SendMessage("SyncAnimation", '2', SendMessageOptions.DontRequireReceiver);
+		// Update stops here, so the dying code is the one that stays synced.
+		enabled = false;
 	}
 }

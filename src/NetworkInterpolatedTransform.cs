@@ -109,7 +109,7 @@ public class NetworkInterpolatedTransform : MonoBehaviour
 					break;
 				}
 			}
-		}else{
+		}else if (usedBufferedGameStates > 0){
 			// Use extrapolation. Here we do something really simple and just repeat the last
 			// received state. You can do clever stuff with predicting what should happen.
 			myTransform.position = bufferedGameStates[0].position;

@@ -49,8 +49,8 @@ public class OlinadProjectileBehaviour : MonoBehaviour {
 				tempDir = targetPosition.position - myTransform.position;
 				tempDir.y = 0f;
 				col.rigidbody.AddForce (tempDir.normalized * force, ForceMode.Impulse);
-				// Only a damaging hit ends the projectile early; otherwise the 4-second timer
-				// does.
+				// Only a damaging hit ends the projectile early, in place of the 4-second timer.
+				StopAllCoroutines ();
 				StartCoroutine (TimedDestruction (0f));
 			} else {
 				// Reflect
@@ -62,6 +62,7 @@ public class OlinadProjectileBehaviour : MonoBehaviour {
 	IEnumerator TimedDestruction (float waitTime)
 	{
 		yield return new WaitForSeconds (waitTime);
+		Destroy (collider);
 		// Detached so the trail outlives the projectile.
 		trailRenderer.transform.parent = null;
 		yield return new WaitForSeconds (trailRenderer.time);

@@ -166,12 +166,11 @@ public class OlinadStateMachine : BossStateMachine {
 			if (summonSpotsAvailable[tempNumber] != null) {
 				if (summonSpotsAvailable[tempNumber].grounded) {
 					tempPosition = summonSpotsAvailable[tempNumber].transform.position;
-					// Nulls the chosen spot so it can't be picked twice in one attack.
-					summonSpotsAvailable[tempNumber] = null;
 					Instantiate(minionPrefab, tempPosition, Quaternion.identity);
 				}
-				// Counts down every spot that is picked, grounded or not, so a non-grounded spot
-				// is also used up and totalLength reaching 0 ends the search.
+				// Nulls and counts down every spot that is picked, grounded or not, so no spot is
+				// picked twice in one attack and totalLength reaching 0 ends the search.
+				summonSpotsAvailable[tempNumber] = null;
 				totalLength--;
 				if (totalLength == 0)
 					tempPosition = Vector3.one;

@@ -44,6 +44,10 @@ public class RockburstProjectileBehaviour : MonoBehaviour {
 	}
 	
 	private void OnCollisionEnter (Collision col) {
+		// A rock that has burst, even on another contact in the same step, does nothing more.
+		if (destroyed)
+			return;
+		
 		// Only these two layers take damage and a push away from the rock. Any contact still ends
 		// the flight.
 		if (col.gameObject.layer == 11 || col.gameObject.layer == 23) {
@@ -60,6 +64,8 @@ public class RockburstProjectileBehaviour : MonoBehaviour {
 		destroyed = true;
 		
 		GameObject go = (GameObject) Instantiate(particleBurst, myTransform.position, myTransform.rotation);
+		// The burst child was switched off in Start, and so is its copy.
+		go.active = true;
 		
 		particleContinuous.transform.parent = null;	// parent particleContinuous to nothing
 		particleContinuous.emissionRate = 0.0f;		// stop emitting particles

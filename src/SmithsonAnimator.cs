@@ -150,7 +150,7 @@ public class SmithsonAnimator : BossAnimator {
 		smithsonSM.chargingForward = false;
 		myAnimation.Blend(animNameAttackCharge, 0f, 0.1f);
 		myAnimation.Blend(animNameAttackChargeBash, 1f, 0.1f);
-		CameraSmoothFollow.ShakeCamera(0.4f, 2f);
+		StartCoroutine(CameraSmoothFollow.ShakeCamera(0.4f, 2f));
 		yield return new WaitForSeconds (animAttackChargeBash.length - 0.5f);
 		myAnimation.Blend(animNameTiredLoop, 1f, 0.2f);
 		yield return new WaitForSeconds(waitTime);

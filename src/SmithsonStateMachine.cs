@@ -254,8 +254,8 @@ public class SmithsonStateMachine : BossStateMachine
 	
 	/// <summary>
 	/// Picks random spots until one grounded spot gets a minion or every spot has been tried.
-	/// Vector3.one is only used to break the loop. A spot that was already used may be picked again
-	/// and costs nothing.
+	/// Vector3.one is only used to break the loop. A spot that was already picked, grounded or not,
+	/// may be picked again and costs nothing.
 	/// </summary>
 	private IEnumerator SummonMonster(float waitTime)
 	{
@@ -269,9 +269,9 @@ public class SmithsonStateMachine : BossStateMachine
 				if (summonSpotsAvailable[tempNumber].grounded)
 				{
 					tempPosition = summonSpotsAvailable[tempNumber].transform.position;
-					summonSpotsAvailable[tempNumber] = null;
 					Instantiate(summonMinionPrefab, tempPosition, Quaternion.identity);
 				}
+				summonSpotsAvailable[tempNumber] = null;
 				summonTotalLength -= 1;
 				if (summonTotalLength == 0)
 				{
@@ -303,8 +303,8 @@ public class SmithsonStateMachine : BossStateMachine
 		CameraSmoothFollow.ShakeCamera(2f);
 		// The wave always travels exactly shockwaveRange on a flat plane, whatever the target's
 		// distance or height.
-		targetPosition = initialPosition+(targetPosition-initialPosition).normalized*shockwaveRange;	
 		targetPosition.y = initialPosition.y;
+		targetPosition = initialPosition+(targetPosition-initialPosition).normalized*shockwaveRange;	
 
 		GameObject newShockwave = (GameObject)Instantiate(shockwavePrefab,initialPosition,Quaternion.identity); 
 		SmithsonShockwaveBehaviour shockwaveBehaviour = newShockwave.GetComponent<SmithsonShockwaveBehaviour>();

@@ -168,6 +168,7 @@ namespace UnityEngine
 		public string text { get; set; } = "";
 	}
 
+	// Like Unity, a copy draws with its original's font material, shared by every copy.
 	public sealed class GUIText : Behaviour
 	{
 		Material ownMaterial;
@@ -176,7 +177,7 @@ namespace UnityEngine
 		internal override void CopyTo(Component clone, Func<object, object> remap)
 		{
 			base.CopyTo(clone, remap);
-			((GUIText)clone).ownMaterial = ownMaterial != null ? ownMaterial.Copy() : null;
+			((GUIText)clone).ownMaterial = material;
 		}
 	}
 

@@ -159,6 +159,18 @@ public class EnemyBossTests : GameTest
 			float before = health.health;
 			Assert.True(Within(10, () => health.health < before), Kinds[k] + " hurts");
 			Assert.True(Vector3.Distance(enemy.transform.position, player.transform.position) < 9, Kinds[k] + " chases");
+			if (Kinds[k] == "BeeMage")
+			{
+				// The fireball that hit lingers a second as it bursts; touching it again hurts no more.
+				Vector3 at = player.transform.position;
+				float hit = health.health;
+				player.transform.position += new Vector3(0, 50, 0);
+				EngineHost.Frame();
+				player.transform.position = Clone("Fireball").transform.position;
+				EngineHost.Frame();
+				Assert.Equal(hit, health.health);
+				player.transform.position = at;
+			}
 			HealthHandler enemyHealth = enemy.GetComponent<HealthHandler>();
 			if (Kinds[k] == "Bomber")
 				Assert.Equal(0f, enemyHealth.health);
@@ -292,16 +304,21 @@ public class EnemyBossTests : GameTest
 		return go.GetComponent<T>();
 	}
 
-	// The killing blow: the boss medal pays, the level is won and the body goes.
+	// The killing blow: the boss medal pays, the level is won and the body dies and goes.
 	static void DiesPaysItsMedalAndEndsTheLevel(BossStateMachine boss, string medal, int levelNumber)
 	{
+		// Killed while it walks after the player.
+		LevelScene.Player.transform.position = new Vector3(0, 3.35f, -30);
+		Assert.True(Within(10, () => boss.moving && !boss.attacking));
 		boss.GetComponent<HealthHandler>().TakeDamage(100);
 		Assert.True(MobileStats.bossKilledAchievements[medal].unlocked);
 		Assert.True(MobileGlobal.levelFinished);
 		Assert.False(MobileGlobal.levelLost);
 		Assert.Equal(100f, PlayerStats.gold);
 		Assert.Equal(10 + MobileStats.levelFinished[levelNumber].points, PlayerStats.diamond);
-		EngineHost.Run(5.5f);
+		EngineHost.Run(0.5f);
+		Assert.True(boss.animation.IsPlaying("dying"));
+		EngineHost.Run(5f);
 		Assert.True(boss == null);
 		AssertNoErrors();
 	}
@@ -324,7 +341,8 @@ public class EnemyBossTests : GameTest
 				n.placeholderDamageAOE = Part("AOE", u).transform;
 			});
 			m.summonInterval = 0.5f;
-			m.summonSpots = Spots(-6, 6);
+			// Spots off the ground are passed over, each once.
+			m.summonSpots = Spots(-6, 6).Concat(Enumerable.Range(0, 4).Select(i => LevelScene.Child("SummonSpot", null, new Vector3(0, 50, 15)).AddComponent<GroundChecker>())).ToArray();
 			m.arrowPrefab = Shot<OlinadProjectileBehaviour>("OlinadBolt", 0.5f);
 			m.placeholderArrow = Part("Crossbow", t, 1).transform;
 			m.shootDamage = 1;
@@ -343,6 +361,7 @@ public class EnemyBossTests : GameTest
 		Assert.True(health.health < 60);
 		Assert.True(Within(1, () => Clone("OlinadMinion") != null && Clone("Aura") != null));
 		Assert.Equal(6f, Mathf.Abs(Clone("OlinadMinion").transform.position.x));
+		Assert.True(Within(1, () => MobileGlobal.monstersAlive == 2));
 		Assert.True(Within(3, () => olinad.invisible));
 		Assert.Equal(LayerMask.NameToLayer("Stealth"), olinad.gameObject.layer);
 		Assert.True(Within(3, () => olinad.shooting));
@@ -419,6 +438,9 @@ public class EnemyBossTests : GameTest
 		Assert.True(Within(0.2f, () => health.health < before));
 		before = health.health;
 		Assert.True(Within(4, () => smithson.myRigidbody.drag == 10000));
+		// The charge's end shakes the camera off its place behind the player.
+		Transform cam = Camera.main.transform, player = LevelScene.Player.transform;
+		Assert.True(Within(0.6f, () => cam.position != player.position + new Vector3(0, 20, -20)));
 		Assert.True(Within(1, () => health.health < before));
 		Assert.True(Within(4, () => Clone("Shockwave") != null));
 		before = health.health;
@@ -474,5 +496,29 @@ public class EnemyBossTests : GameTest
 		Assert.False(columbus.summoning);
 		Assert.Equal(1, MobileGlobal.monstersAlive);
 		DiesPaysItsMedalAndEndsTheLevel(columbus, "columbus", 15);
+	}
+
+	[Fact]
+	public void AHazardAreaGivenADurationHurtsUntilItRunsOut()
+	{
+		LoadSlot();
+		LevelScene.Load(1, () => new[] { Enemies()[0] }, new Vector3(0, 3.35f, 200));
+		HealthHandler health = LevelScene.Player.GetComponent<HealthHandler>();
+		UnityEngine.Object.Instantiate(Lasting<ColumbusFireBehaviour>("Fire", (f, d) =>
+		{
+			f.damageCollider = d;
+			f.particles = new ParticleSystem[0];
+			f.damage = 1;
+			f.cooldown = 0.1f;
+			f.duration = 10;
+			d.duration = 1;
+		}), Vector3.zero, Quaternion.identity);
+		Assert.True(Within(0.5f, () => health.health < health.maxHealth));
+		EngineHost.Run(1f);
+		float after = health.health;
+		EngineHost.Run(1f);
+		Assert.Equal(after, health.health);
+		Assert.NotNull(Clone("Fire"));
+		AssertNoErrors();
 	}
 }

@@ -71,6 +71,12 @@ public class LevelSkillTests : GameTest
 		EngineHost.Run(0.5f);
 		Assert.Equal(pad, hud.movementPad.transform.position);
 		Assert.False(player.GetComponent<CharacterMover>().Moving);
+		// A drag that the system cancels lets go of the pad too.
+		LevelScene.Touch(LevelScene.GuiCamera, pad + Vector3.right, TouchPhase.Began);
+		LevelScene.Touch(LevelScene.GuiCamera, pad + Vector3.right, TouchPhase.Canceled);
+		EngineHost.Run(0.5f);
+		Assert.Equal(pad, hud.movementPad.transform.position);
+		Assert.False(player.GetComponent<CharacterMover>().Moving);
 
 		health.TakeDamage(40);
 		LevelScene.Press(GameObject.Find("Potion"));
@@ -82,10 +88,18 @@ public class LevelSkillTests : GameTest
 		health.RecoverHealth(10);
 		LevelScene.Press(GameObject.Find("Potion"));
 		Assert.Equal(4, MobileStats.potions);
+		// The damage texts share their font's material: a later one starts again from full alpha.
+		EngineHost.Run(1f);
+		health.TakeDamage(1);
+		Assert.Equal(1f, GameObject.Find("floatingText(Clone)").GetComponent<GUIText>().material.color.a);
 
-		GameObject.Find("Soldier(Clone)").GetComponent<HealthHandler>().TakeDamage(30);
+		GameObject soldier = GameObject.Find("Soldier(Clone)");
+		soldier.GetComponent<HealthHandler>().TakeDamage(30);
 		EngineHost.Frame();
 		Assert.Equal("1 / 2", hud.enemiesCounter.text);
+		// Killed on its way, not attacking, it stays dying.
+		EngineHost.Run(0.3f);
+		Assert.True(soldier.animation.IsPlaying("dying"));
 		// A finger lifted on a HUD button presses it.
 		LevelScene.Touch(LevelScene.GuiCamera, GameObject.Find("PauseButton").transform.position, TouchPhase.Ended);
 		Assert.True(MobileGlobal.pausedGame);
@@ -158,6 +172,7 @@ public class LevelSkillTests : GameTest
 					return done() && cooling && shown;
 				}, 5f);
 				Assert.True(done(), id + " took effect");
+				if (id == "Rockburst") Assert.NotNull(GameObject.Find("Burst(Clone)"));
 				Assert.True(cooling && shown, id + " went on cooldown");
 				if (hurts)
 				{

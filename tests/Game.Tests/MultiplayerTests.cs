@@ -16,16 +16,19 @@ public class MultiplayerTests : GameTest
 		return Build("Host", go => go.AddComponent<ServerStarter>());
 	}
 
-	// Scene "17": the HUD camera, the follow camera, the ground, the respawn points and the network
-	// starter.
+	// Scene "17": the HUD camera with its finish screen, the follow camera, the ground, the respawn
+	// points, the level's scripts and the network starter.
 	static void BuildLevel17()
 	{
 		Build("GUICamera", go =>
 		{
 			go.transform.position = new Vector3(0, 500, 0);
 			go.AddComponent<Camera>();
-			LevelScene.Button("Potion", LevelScene.AddHud(go).potionContainer, new Vector3(-1, 0, 0));
+			InterfaceController hud = LevelScene.AddHud(go);
+			LevelScene.Button("Potion", hud.potionContainer, new Vector3(-1, 0, 0));
+			LevelScene.FinishScreen(hud);
 		});
+		Build("RequiredScripts", go => go.AddComponent<LevelHandler>());
 		Build("MainCamera", go => { go.tag = "MainCamera"; go.AddComponent<Camera>(); go.AddComponent<CameraSmoothFollow>(); });
 		Build("Ground", go => { go.AddComponent<Collider>(); go.transform.position = new Vector3(0, -3.5f, 0); go.transform.localScale = new Vector3(100, 1, 100); });
 		Transform areas = new GameObject("RespawnAreas").transform;
@@ -118,6 +121,17 @@ public class MultiplayerTests : GameTest
 		Assert.True(remote.GetComponent<Animation>().IsPlaying("falling"));
 		EngineHost.Run(0.2f);
 		Assert.Equal(owner.transform.position, remote.transform.position);
+
+		// The owner dies, and its frames go on before its state is sent: the remote copy plays dying.
+		owner.GetComponent<HealthHandler>().TakeDamage(1000);
+		for (int i = 0; i < 3; i++)
+		{
+			EngineHost.Frame();
+			EngineHost.SyncNetworkView(owner, remote);
+		}
+		EngineHost.Frame();
+		Assert.True(remote.GetComponent<Animation>().IsPlaying("dying"));
+		Assert.True(MobileGlobal.levelLost);
 		AssertNoErrors();
 	}
 }
