@@ -455,6 +455,10 @@ public class ItemShopHandler : MonoBehaviour
 		}
 		
 		ChangeCurrentStatus ();
+		ItemShopGlobal.meleeModifier = PlayerStats.meleeModifier;
+		ItemShopGlobal.spellModifier = PlayerStats.spellModifier;
+		ItemShopGlobal.healthModifierMelee = PlayerStats.healthModifierMelee;
+		ItemShopGlobal.healthModifierSpell = PlayerStats.healthModifierSpell;
 		ResetEquippedStatus ();
 	}
 			

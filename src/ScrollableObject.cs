@@ -80,7 +80,7 @@ public class ScrollableObject : MonoBehaviour {
 				objScale = targetTransform.localScale.y;
 			}
 			
-			if(totalItens > 0){
+			if(totalItens > objectsVisible){
 				// The scrollable length is the items beyond one page times the spacing. With 10
 				// items, 4 visible, scale 1 and distance 2, that gives 12.
 				totalSize = ((totalItens-objectsVisible)*objScale*objectDistance);

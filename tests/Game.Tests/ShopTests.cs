@@ -115,11 +115,18 @@ public class ShopTests : GameTest
 		Assert.Equal("70", handler.currentStatus.healthValue.text);
 		Assert.DoesNotContain(items.transform.GetComponentsInChildren<ItemShopItemWeaponBehaviour>(), row => row.weaponId == "melee01" || row.weaponId == "melee00");
 
+		// A melee preview dropped by Reset: an off-hand preview then shows the equipped melee stats.
+		Tap(Find(Row(items, "melee02").gameObject, "InfoSwitch"));
+		Tap(Find(shop, "Reset"));
 		Tap(Find(shop, "ButtonMagic"));
 		EngineHost.Frame();
 		Assert.True(handler.magicSelectedCategory.active);
 		Assert.Equal("Deadly Gauntlet", Row(items, "spell01").itemTitle.text);
 		Assert.Equal(12, items.transform.GetComponentsInChildren<ItemShopItemWeaponBehaviour>().Length);
+		Tap(Find(Row(items, "spell01").gameObject, "InfoSwitch"));
+		EngineHost.Frame();
+		Assert.Equal("+5%", handler.equippedStatus.meleeValue.text);
+		Assert.Equal("75", handler.equippedStatus.healthValue.text);
 
 		// Potions: 5 gold, then round(6 * 1.1) = 7; 1 diamond, refused without diamonds.
 		Tap(Find(shop, "ButtonPotions"));
@@ -146,7 +153,7 @@ public class ShopTests : GameTest
 		SkillShopPopulator populator = null;
 		ScrollableObject scroll = Build("List", go =>
 		{
-			populator = Build("Items", i => i.AddComponent<SkillShopPopulator>().objectDistance = -1.2f, go.transform).GetComponent<SkillShopPopulator>();
+			populator = Build("Items", i => { SkillShopPopulator p = i.AddComponent<SkillShopPopulator>(); p.objectDistance = -1.2f; p.objectsVisible = 4; }, go.transform).GetComponent<SkillShopPopulator>();
 			ScrollableObject s = go.AddComponent<ScrollableObject>();
 			s.verticalScroll = s.hasLimit = true;
 			s.targetTransform = populator.transform;
@@ -208,6 +215,8 @@ public class ShopTests : GameTest
 		EngineHost.Frame();
 
 		// The basic list leaves out the equipped Slash; Rockburst is for sale, Flamethrower needs level 10.
+		// Its three cards fit the four places, so the list stays where it starts.
+		Assert.Equal(0f, shop.shopPopulator.transform.position.y);
 		Assert.Equal(LanguageDictionary.stringImages["skill-shop-area-label-basic"], GameObject.Find("AreaLabel").GetComponent<Renderer>().material.mainTexture);
 		Assert.Equal("300", GameObject.Find("Status").GetComponent<SkillShopStatusDisplay>().goldText.text);
 		SkillShopEquippedItem equipped = shop.equippedItem;
