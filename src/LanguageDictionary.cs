@@ -520,6 +520,17 @@ public static class LanguageDictionary
 			stringValues.Add ("spell10", "Enforçador Élfico");
 			stringValues.Add ("spell11", "Chifre do Lagarto");
 			stringValues.Add ("spell12", "Garra do Dragão");
+			stringValues.Add ("shop-tutorial-01", "Esta é a loja de itens.");
+			stringValues.Add ("shop-tutorial-02", "Aqui você pode ver os\nitens disponíveis nas\ndiferentes seções.");
+			stringValues.Add ("shop-tutorial-03", "Level muito baixo");
+			stringValues.Add ("shop-tutorial-04", "Level muito baixo");
+			stringValues.Add ("shop-tutorial-05", "Level muito baixo");
+			stringValues.Add ("shop-tutorial-06", "Level muito baixo");
+			stringValues.Add ("shop-tutorial-07", "Level muito baixo");
+			stringValues.Add ("shop-tutorial-08", "Level muito baixo");
+			stringValues.Add ("shop-tutorial-09", "Level muito baixo");
+			stringValues.Add ("shop-tutorial-10", "Level muito baixo");
+			stringValues.Add ("shop-tutorial-11", "Level muito baixo");
 			stringValues.Add ("health-potion", "Poção de Vida");
 			
 			stringValues.Add ("medals-value-earned", "{0} diamante{1} conquistado");
@@ -784,6 +795,17 @@ public static class LanguageDictionary
 			stringValues.Add ("spell10", "Ejecutor Élfico");
 			stringValues.Add ("spell11", "Cuerno de Lagarto");
 			stringValues.Add ("spell12", "Garra de Dragón");
+			stringValues.Add ("shop-tutorial-01", "Esta es la tienda de objetos.");
+			stringValues.Add ("shop-tutorial-02", "Aquí puedes ver los\nobjetos disponibles en\nlas distintas secciones.");
+			stringValues.Add ("shop-tutorial-03", "Nivel muy bajo");
+			stringValues.Add ("shop-tutorial-04", "Nivel muy bajo");
+			stringValues.Add ("shop-tutorial-05", "Nivel muy bajo");
+			stringValues.Add ("shop-tutorial-06", "Nivel muy bajo");
+			stringValues.Add ("shop-tutorial-07", "Nivel muy bajo");
+			stringValues.Add ("shop-tutorial-08", "Nivel muy bajo");
+			stringValues.Add ("shop-tutorial-09", "Nivel muy bajo");
+			stringValues.Add ("shop-tutorial-10", "Nivel muy bajo");
+			stringValues.Add ("shop-tutorial-11", "Nivel muy bajo");
 			stringValues.Add ("health-potion", "Poción de Salud");
 			
 			stringValues.Add ("medals-value-earned", "Ganaste {0} diamante{1}");

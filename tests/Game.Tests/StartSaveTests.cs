@@ -113,6 +113,15 @@ public class LanguageTests : StartSceneTest
 		Assert.Equal("slotSelectSceneDeleteSlotConfirmationWindow-pt-br", window.material.mainTexture.name);
 		Assert.Equal("mainMenuPlay-pt-br", LanguageDictionary.stringImages["main-menu-play"].name);
 		Assert.Equal("pt-br", PlayerPrefs.GetString("language", ""));
+
+		// Every language holds every English key.
+		LanguageDictionary.SetLanguage("en-us");
+		string[] keys = LanguageDictionary.stringValues.Keys.ToArray();
+		foreach (string code in new[] { "pt-br", "es" })
+		{
+			LanguageDictionary.SetLanguage(code);
+			Assert.Empty(keys.Except(LanguageDictionary.stringValues.Keys));
+		}
 		AssertNoErrors();
 	}
 }
