@@ -52,12 +52,10 @@ public class SkillShopItem : MonoBehaviour
 		
 		// Text over 30 characters is split at the last space in the first 30 and continued on a
 		// second line. For example, a 40 character text with its last early space at index 25
-		// gives 25 characters, a newline, then the remaining 14.
-		if(LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Length > 30)
+		// gives 25 characters, a newline, then the remaining 14. With no space there it stays whole.
+		if(LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Length > 30 && LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].LastIndexOf(" ", 29) >= 0)
 		{
 			string thisThing = LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Substring(0, 30);
-			// This needs a space within the first 30 characters, or LastIndexOf returns -1 and
-			// Substring throws.
 			string finalText = thisThing.Substring(0, thisThing.LastIndexOf(" "));
 			string thisLastThing = LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Substring(finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Length - finalText.Length - 1);
 			
@@ -162,11 +160,10 @@ public class SkillShopItem : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The save runs before the slot is changed, so the save written here holds the previous slot.
+	/// The save runs after the slot is changed, so the save written here holds the new slot.
 	/// </summary>
 	public void	EquipSkill()
-	{	SaveGame.Save();
-		
+	{
 		SoundManager.PlaySound(SoundManager.clipGenericClick, this.transform);
 		
 		if(PlayerStats.skillList[itemNumber].skillType == "basic")
@@ -186,6 +183,8 @@ public class SkillShopItem : MonoBehaviour
 		areaHandler.equippedItem.EquipSkill(itemNumber);
 		
 		areaHandler.shopPopulator.PopulateItens();
+		
+		SaveGame.Save();
 	}
 	
 	public void BuySkillGold()

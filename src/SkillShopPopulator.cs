@@ -75,7 +75,7 @@ public class SkillShopPopulator : MonoBehaviour
 					
 				for(int j=0; j<PlayerStats.skillList.Length; j++)
 				{
-					if(PlayerStats.skillList[i].id == PlayerStats.skillList[j].id && PlayerStats.skillList[j].bought && PlayerStats.skillList[j].spellLevel > PlayerStats.skillList[i].spellLevel)
+					if(PlayerStats.skillList[i].id == PlayerStats.skillList[j].id && PlayerStats.skillList[j].bought && PlayerStats.skillList[j].spellLevel > PlayerStats.skillList[lastLevel].spellLevel)
 					{
 						lastLevel = j;
 					}

@@ -43,7 +43,7 @@ public class SkillShopUpgradeWindowBehaviour : MonoBehaviour
 		currentSkillRange.text = PlayerStats.skillList[skillNumber].range.ToString();
 		currentSkillCooldown.text = PlayerStats.skillList[skillNumber].cooldown.ToString();
 		
-		if(LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length > 22)
+		if(LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].LastIndexOf(" ", 21) >= 0)
 		{
 			string thisThing = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(0, 22);
 			string finalText = thisThing.Substring(0, thisThing.LastIndexOf(" "));
@@ -79,7 +79,7 @@ public class SkillShopUpgradeWindowBehaviour : MonoBehaviour
 		upgradedSkillRange.text = PlayerStats.skillList[upgradedSkillNumber].range.ToString();
 		upgradedSkillCooldown.text = PlayerStats.skillList[upgradedSkillNumber].cooldown.ToString();
 		
-		if(LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].Length > 22)
+		if(LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].LastIndexOf(" ", 21) >= 0)
 		{
 			string thisThing = LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].Substring(0, 22);
 			string finalText = thisThing.Substring(0, thisThing.LastIndexOf(" "));

@@ -82,6 +82,7 @@ public class TouchHandlerScroll : MonoBehaviour
 				}
 				//Reset the values for targets
 				buttonClick = false;
+				initialClickCancelPos = Vector2.zero;
 				targetObject = null;
 				targetObjectScroll = null;
 			}

@@ -22,7 +22,7 @@ public class TutorialPauseResumeButton : MonoBehaviour {
 		
 		else if(this.name.Contains("Menu") == true)
 		{
-			SoundManager.PlaySound( SoundManager.clipGenericClick, transform );
+			// The click played above is all the Menu button does in the tutorial.
 		}
 	}
 }

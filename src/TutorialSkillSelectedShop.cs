@@ -100,7 +100,7 @@ public class TutorialSkillSelectedShop : MonoBehaviour
 				// Texts over 22 characters break at the last space within the first 22, e.g. a
 				// 30-character text splitting at index 18 gives 18 chars, a newline, then the 11
 				// after the space.
-				if( LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length > 22 )
+				if( LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].LastIndexOf(" ", 21) >= 0 )
 				{
 					string bleh = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(0, 22);
 					string bleh2 = bleh.Substring(0, bleh.LastIndexOf(" "));
@@ -172,12 +172,14 @@ public class TutorialSkillSelectedShop : MonoBehaviour
 					{
 						skillBuyGold.SetActiveRecursively(true);
 						skillBuyMoney.SetActiveRecursively(true);
+						skillBuyMoneyOnly.SetActiveRecursively(false);
 						skillGoldPrice.text = PlayerStats.skillList[ skillNumber ].priceGold.ToString();
 						skillMoneyPrice.text = PlayerStats.skillList[ skillNumber ].priceMoney.ToString();
 					}
 					else
 					{
 						skillBuyGold.SetActiveRecursively(false);
+						skillBuyMoney.SetActiveRecursively(false);
 						skillBuyMoneyOnly.SetActiveRecursively(true);
 						skillMoneyPriceOnly.text = PlayerStats.skillList[ skillNumber ].priceMoney.ToString();
 					}

@@ -50,7 +50,7 @@ public class TutorialSkillShopItens : MonoBehaviour
 				// takes its place.
 				for( int d = 0; d < PlayerStats.skillList.Length; d++ )
 				{
-					if( PlayerStats.skillList[c].id == PlayerStats.skillList[d].id && PlayerStats.skillList[d].bought && PlayerStats.skillList[d].spellLevel > PlayerStats.skillList[c].spellLevel )
+					if( PlayerStats.skillList[c].id == PlayerStats.skillList[d].id && PlayerStats.skillList[d].bought && PlayerStats.skillList[d].spellLevel > PlayerStats.skillList[position].spellLevel )
 						position = d;
 				}
 				
