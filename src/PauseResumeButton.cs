@@ -13,7 +13,6 @@ public class PauseResumeButton : MonoBehaviour
 		} else if (name.Contains("Retry")) {
 			pauseHandler.Retry();
 		} else if (name.Contains("Menu")) {
-			SoundManager.PlaySound(SoundManager.clipGenericClick, transform);
 			// Time runs again before leaving so the menu scene isn't frozen.
 			Time.timeScale = 1;
 			StartCoroutine(SceneChanger.ChangeScene("0.3 - Menu" + (MobileStats.currentTier + 1).ToString()));

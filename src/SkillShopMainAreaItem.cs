@@ -146,7 +146,7 @@ public class SkillShopMainAreaItem : MonoBehaviour
 		skillCooldown.text = PlayerStats.skillList[number].cooldown.ToString() + "s";
 		
 		// Uses the same split as the shop card, but at 22 characters.
-		if(LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length > 22)
+		if(LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].LastIndexOf(" ", 21) >= 0)
 		{
 			string thisThing = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(0, 22);
 			string finalText = thisThing.Substring(0, thisThing.LastIndexOf(" "));

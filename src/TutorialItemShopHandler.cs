@@ -481,6 +481,10 @@ public class TutorialItemShopHandler : MonoBehaviour
 		}
 		
 		ChangeCurrentStatus();
+		ItemShopGlobal.meleeModifier = PlayerStats.meleeModifier;
+		ItemShopGlobal.spellModifier = PlayerStats.spellModifier;
+		ItemShopGlobal.healthModifierMelee = PlayerStats.healthModifierMelee;
+		ItemShopGlobal.healthModifierSpell = PlayerStats.healthModifierSpell;
 		ResetEquippedStatus();
 	}
 	

@@ -137,9 +137,9 @@ public class TutorialSkillEquippedShop : MonoBehaviour
 		skillCooldown.text = PlayerStats.skillList[number].cooldown.ToString() + "s";
 		if (PlayerStats.skillList[number].specialEffects != string.Empty && PlayerStats.skillList[number].specialEffects != null)
 		{
-			// Splits long text at the last space within the first 22 characters; this needs a
-			// space there, because LastIndexOf returns -1 and Substring then throws.
-			if (LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length > 22)
+			// Splits long text at the last space within the first 22 characters; with no space
+			// there it stays whole.
+			if (LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].LastIndexOf(" ", 21) >= 0)
 			{
 				string aux = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(0, 22);
 				string testa = aux.Substring(0, aux.LastIndexOf(" "));
