@@ -1,5 +1,6 @@
-// Plain stand-in for the Unity engine: colliders as world boxes, rigidbodies without gravity or
-// collision response, overlap messages, raycasts and overlap spheres.
+// Plain stand-in for the Unity engine: colliders as world boxes, rigidbodies with gravity that rest on
+// the top of a solid collider they fall onto (no other collision response), overlap messages,
+// raycasts and overlap spheres.
 using System;
 using System.Collections.Generic;
 
@@ -58,6 +59,7 @@ namespace UnityEngine
 		internal void Move(float dt)
 		{
 			if (isKinematic) return;
+			if (useGravity) velocity += Physics.gravity * dt;
 			transform.position += velocity * dt;
 			Vector3 w = angularVelocity;
 			if (w.sqrMagnitude > 1e-12f) transform.rotation = Quaternion.AngleAxis(w.magnitude * dt * Mathf.Rad2Deg, w) * transform.rotation;
@@ -80,6 +82,7 @@ namespace UnityEngine
 		static readonly HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 		internal static void Clear() { touching.Clear(); }
 		const int DefaultRaycastLayers = ~(1 << 2);
+		internal static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 
 		static List<Collider> Colliders()
 		{
@@ -122,13 +125,41 @@ namespace UnityEngine
 			return false;
 		}
 
-		// Moves the bodies, then sends trigger and collision messages for the overlaps that began,
-		// lasted or ended in this step; as in Unity, only where one of the two has a body.
+		// A falling body whose own solid collider came down onto the top of another solid collider
+		// under it, its middle still above that top, rests on it with its downward speed zeroed.
+		static void Land(Rigidbody body, float fromY, List<Collider> all)
+		{
+			Collider own = body.gameObject.GetComponent<Collider>();
+			if (own == null || !own.Live || own.isTrigger || body.velocity.y > 0) return;
+			Vector3 min, max, gmin, gmax;
+			own.Bounds(out min, out max);
+			float rise = float.NegativeInfinity, middle = (min.y + max.y) * 0.5f + fromY - body.transform.position.y;
+			foreach (Collider ground in all)
+			{
+				if (ground.isTrigger || Related(ground.transform, body.transform) || Ignored(body.gameObject.layer, ground.gameObject.layer)) continue;
+				ground.Bounds(out gmin, out gmax);
+				if (gmax.y >= min.y && gmax.y <= middle && min.x < gmax.x && gmin.x < max.x && min.z < gmax.z && gmin.z < max.z)
+					rise = Math.Max(rise, gmax.y - min.y);
+			}
+			if (float.IsNegativeInfinity(rise)) return;
+			body.transform.position += new Vector3(0, rise, 0);
+			body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
+		}
+
+		// Moves the bodies, letting falling ones land, then sends trigger and collision messages for
+		// the overlaps that began, lasted or ended in this step; as in Unity, only where one of the
+		// two has a body.
 		internal static void Step(float dt)
 		{
-			foreach (GameObject go in World.objects.ToArray())
-				if (go.activeSelf) foreach (Component c in go.components) if (c is Rigidbody body) body.Move(dt);
 			List<Collider> all = Colliders();
+			foreach (GameObject go in World.objects.ToArray())
+				if (go.activeSelf) foreach (Component c in go.components)
+					if (c is Rigidbody body)
+					{
+						float fromY = body.transform.position.y;
+						body.Move(dt);
+						if (body.useGravity && !body.isKinematic) Land(body, fromY, all);
+					}
 			List<bool> bodies = all.ConvertAll(c => HasBody(c.transform));
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++)

@@ -27,7 +27,7 @@ public class EnemyBossTests : GameTest
 	{
 		GameObject go = Part(name);
 		go.transform.localScale = Vector3.one * size;
-		go.AddComponent<Rigidbody>();
+		go.AddComponent<Rigidbody>().useGravity = false;
 		go.AddComponent<Collider>();
 		go.AddComponent<Renderer>();
 		TrailRenderer trail = Part<TrailRenderer>("Trail", go.transform);
@@ -43,7 +43,7 @@ public class EnemyBossTests : GameTest
 		GameObject go = Part(name);
 		go.layer = layer;
 		go.AddComponent<Rigidbody>();
-		go.AddComponent<CapsuleCollider>();
+		EngineHost.SetCollider(go.AddComponent<CapsuleCollider>(), new Vector3(1, 6.7f, 1), false);
 		go.AddComponent<Animation>();
 		go.AddComponent<HealthHandler>().maxHealth = health;
 		LevelScene.Trigger(Part("GroundChecker", go.transform, 0, -3.35f)).gameObject.AddComponent<GroundChecker>();
@@ -296,9 +296,10 @@ public class EnemyBossTests : GameTest
 	}
 
 	// The boss level of levelNumber with the boss the scene holds.
-	static T BossLevel<T>(int levelNumber, Func<GameObject> boss) where T : BossStateMachine
+	static T BossLevel<T>(int levelNumber, Func<GameObject> boss, Action equip = null) where T : BossStateMachine
 	{
 		LoadSlot();
+		if (equip != null) equip();
 		GameObject go = null;
 		LevelScene.Load(levelNumber, null, () => go = boss());
 		return go.GetComponent<T>();
@@ -323,10 +324,9 @@ public class EnemyBossTests : GameTest
 		AssertNoErrors();
 	}
 
-	[Fact]
-	public void OlinadSummonsMinionsVanishesShootsBoltsInTurnAndEndsTheLevel()
+	static GameObject Olinad()
 	{
-		OlinadStateMachine olinad = BossLevel<OlinadStateMachine>(5, () => Boss<OlinadStateMachine, OlinadAnimator>("Olinad", (m, t) =>
+		return Boss<OlinadStateMachine, OlinadAnimator>("Olinad", (m, t) =>
 		{
 			m.timedRenderer = new[] { Part<TimedTrailRenderer>("Trail", t) };
 			m.atkDamage = 2;
@@ -355,7 +355,13 @@ public class EnemyBossTests : GameTest
 			bar.healthHandler = t.GetComponent<HealthHandler>();
 			bar.healthBehaviour = Part("HealthBar", t);
 			bar.healthBarHandler = bar.healthBehaviour.AddComponent<Renderer>();
-		}));
+		});
+	}
+
+	[Fact]
+	public void OlinadSummonsMinionsVanishesShootsBoltsInTurnAndEndsTheLevel()
+	{
+		OlinadStateMachine olinad = BossLevel<OlinadStateMachine>(5, Olinad);
 		HealthHandler health = LevelScene.Player.GetComponent<HealthHandler>();
 		Assert.True(Within(6, () => olinad.summoning));
 		Assert.True(health.health < 60);
@@ -372,6 +378,38 @@ public class EnemyBossTests : GameTest
 		Assert.True(Within(6, () => olinad.summoning));
 		Assert.True(Within(1, () => MobileGlobal.monstersAlive > 2));
 		DiesPaysItsMedalAndEndsTheLevel(olinad, "olinad", 5);
+	}
+
+	[Fact]
+	public void ABossLiftedByALightningstrikeLandsAgainAndFrostboltsKillItToWinTheLevel()
+	{
+		OlinadStateMachine olinad = BossLevel<OlinadStateMachine>(5, Olinad, () =>
+		{
+			// Frostbolt bought up to level 4: the last bought level is the one cast.
+			foreach (SkillTemplate s in PlayerStats.skillList) s.bought |= s.spellLevel == 0 || s.id == "Frostbolt";
+			PlayerStats.skillBasicName = "Frostbolt";
+			PlayerStats.skillUltimateName = "Lightningstrike";
+		});
+		HealthHandler health = olinad.GetComponent<HealthHandler>();
+		Action<int> cast = slot =>
+		{
+			LevelScene.Press(LevelScene.Hud.skillHolders[slot].gameObject);
+			EngineHost.Frame();
+			LevelScene.Touch(Camera.main, new Vector3(olinad.transform.position.x, 0, olinad.transform.position.z), TouchPhase.Began);
+		};
+		EngineHost.Run(1f);
+		cast(3);
+		Assert.True(Within(2, () => olinad.transform.position.y > 5), "lifted");
+		Assert.True(Within(3, () => Mathf.Abs(olinad.transform.position.y - 3.35f) < 0.01f && olinad.myRigidbody.velocity.y == 0), "landed");
+		for (int i = 0; i < 20 && health.health > 0; i++)
+		{
+			cast(0);
+			EngineHost.Run(1.6f);
+		}
+		Assert.Equal(0f, health.health);
+		Assert.True(MobileGlobal.levelFinished);
+		Assert.False(MobileGlobal.levelLost);
+		AssertNoErrors();
 	}
 
 	[Fact]

@@ -64,7 +64,7 @@ public static class LevelScene
 		go.active = false;
 		go.layer = 11;
 		go.AddComponent<Rigidbody>();
-		EngineHost.SetCollider(go.AddComponent<CapsuleCollider>(), new Vector3(2, 7, 2), false);
+		EngineHost.SetCollider(go.AddComponent<CapsuleCollider>(), new Vector3(2, 6.7f, 2), false);
 		go.AddComponent<Animation>();
 		HealthHandler healthHandler = go.AddComponent<HealthHandler>();
 		healthHandler.maxHealth = health;
@@ -162,7 +162,7 @@ public static class LevelScene
 			go.layer = 10;
 			t.position = PlayerStart;
 			go.AddComponent<Rigidbody>();
-			go.AddComponent<CapsuleCollider>();
+			EngineHost.SetCollider(go.AddComponent<CapsuleCollider>(), new Vector3(1, 6.7f, 1), false);
 			go.AddComponent<Animation>();
 			go.AddComponent<PlayerHealthHandler>();
 			Trigger(Child("GroundChecker", t, new Vector3(0, -3.35f, 0))).gameObject.AddComponent<GroundChecker>();
@@ -222,7 +222,7 @@ public static class LevelScene
 			GameTest.Build("Menu", go =>
 			{
 				go.layer = GuiLayer;
-				go.AddComponent<Collider>();
+				Trigger(go);
 				SceneChangerCaller menu = go.AddComponent<SceneChangerCaller>();
 				menu.levelToLoad = "0.3 - Menu";
 				menu.isGoingToMenu = true;

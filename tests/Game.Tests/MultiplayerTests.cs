@@ -30,7 +30,7 @@ public class MultiplayerTests : GameTest
 		});
 		Build("RequiredScripts", go => go.AddComponent<LevelHandler>());
 		Build("MainCamera", go => { go.tag = "MainCamera"; go.AddComponent<Camera>(); go.AddComponent<CameraSmoothFollow>(); });
-		Build("Ground", go => { go.AddComponent<Collider>(); go.transform.position = new Vector3(0, -3.5f, 0); go.transform.localScale = new Vector3(100, 1, 100); });
+		Build("Ground", go => { go.AddComponent<Collider>(); go.transform.position = new Vector3(0, -3.85f, 0); go.transform.localScale = new Vector3(100, 1, 100); });
 		Transform areas = new GameObject("RespawnAreas").transform;
 		foreach (Vector3 at in Respawns) Build("Respawn", go => go.transform.position = at, areas);
 		Build("Starter", go => go.AddComponent<StarterNetworkGame>());
@@ -58,7 +58,7 @@ public class MultiplayerTests : GameTest
 		Assert.Equal(new[] { "17" }, EngineHost.LoadedLevels.ToArray());
 		Assert.True(player.GetComponent<NetworkView>().isMine);
 		Assert.False(player.GetComponent<NetworkInterpolatedTransform>().enabled);
-		Assert.Contains(player.transform.position, Respawns);
+		Assert.Contains(Respawns, at => at == player.transform.position);
 		player.transform.position += new Vector3(5, 0, 0);
 		EngineHost.Frame();
 		Assert.Equal(player.transform.position + new Vector3(0, 20, -20), GameObject.Find("MainCamera").transform.position);
@@ -120,7 +120,7 @@ public class MultiplayerTests : GameTest
 		Assert.Equal(20f, remote.transform.position.y);
 		Assert.True(remote.GetComponent<Animation>().IsPlaying("falling"));
 		EngineHost.Run(0.2f);
-		Assert.Equal(owner.transform.position, remote.transform.position);
+		Assert.Equal(new Vector3(30, 20, 0), remote.transform.position);
 
 		// The owner dies, and its frames go on before its state is sent: the remote copy plays dying.
 		owner.GetComponent<HealthHandler>().TakeDamage(1000);
