@@ -32,7 +32,7 @@ public static class SaveGame
 				// The old clone is removed before a new one is made from the "DataStore" resource.
 				// Destroy takes effect at the end of the frame, so both objects exist until then.
 				Object.Destroy(GameObject.Find("DataStore(Clone)"));
-				Object.Instantiate((GameObject)Resources.Load("DataStore"));
+				Object.Instantiate(Resources.Load("DataStore"));
 
 				LanguageDictionary.languageSelected = PlayerPrefs.GetInt("languageSelected", 0) == 1 ? true : false;
 				LanguageDictionary.currentLanguage = PlayerPrefs.GetString("language", "en-us");
