@@ -14,7 +14,6 @@ public class LanguageStringTranslator : MonoBehaviour {
 		// wrapping off. With a limit of 10, "hello big world" becomes "hello big\nworld".
 		if( charsBeforeLineBreak != 0 && mainString.Length > charsBeforeLineBreak ) {
 			string restString = LanguageDictionary.stringValues[stringKey];
-			string newRestString = string.Empty;
 			
 			mainString = string.Empty;
 			
