@@ -23,10 +23,8 @@ public class SceneChanger : MonoBehaviour {
 							MobileGlobal.guiCameraTransform.position + 
 							new Vector3(0,0,2), 
 							Quaternion.identity);
-				AsyncOperation asyncOp = null;
 				yield return new WaitForSeconds(0.5f); 
-				asyncOp = Application.LoadLevelAsync("0.9 - Vote Page");
-				yield return asyncOp;
+				yield return Application.LoadLevelAsync("0.9 - Vote Page");
 			}
 			else{
 				// An empty string marks that no scene is waiting behind the vote page.
@@ -38,10 +36,8 @@ public class SceneChanger : MonoBehaviour {
 							MobileGlobal.guiCameraTransform.position + 
 							new Vector3(0,0,2), 
 							Quaternion.identity);
-				AsyncOperation asyncOp = null;
 				yield return new WaitForSeconds(0.5f); 
-				asyncOp = Application.LoadLevelAsync(levelToLoad);
-				yield return asyncOp;
+				yield return Application.LoadLevelAsync(levelToLoad);
 			}
 		}
 	}
@@ -60,10 +56,8 @@ public class SceneChanger : MonoBehaviour {
 							MobileGlobal.guiCameraTransform.position + 
 							new Vector3(0,0,2), 
 							Quaternion.identity);
-				AsyncOperation asyncOp = null;
 				yield return new WaitForSeconds(0.5f); 
-				asyncOp = Application.LoadLevelAsync("0.9 - Vote Page");
-				yield return asyncOp;
+				yield return Application.LoadLevelAsync("0.9 - Vote Page");
 			}
 			else{
 				TimerGlobal.nextLevelToLoadNumber = -1;
@@ -74,10 +68,8 @@ public class SceneChanger : MonoBehaviour {
 							MobileGlobal.guiCameraTransform.position + 
 							new Vector3(0,0,2), 
 							Quaternion.identity);
-				AsyncOperation asyncOp = null;
 				yield return new WaitForSeconds(0.5f); 
-				asyncOp = Application.LoadLevelAsync(levelToLoad);
-				yield return asyncOp;
+				yield return Application.LoadLevelAsync(levelToLoad);
 			}
 		}
 	}
