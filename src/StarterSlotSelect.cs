@@ -6,16 +6,16 @@ using System.Collections;
 /// </summary>
 public class StarterSlotSelect : MonoBehaviour 
 {
-    static bool hasDoneIt = false;
+    static bool speakerModeSet = false;
 
     public void Awake() 
     {
-        StartCoroutine(DoIt());
+        StartCoroutine(SetSpeakerModeOnce());
     }
 
-    IEnumerator DoIt() {
-        if (!hasDoneIt) {
-            hasDoneIt = true;
+    IEnumerator SetSpeakerModeOnce() {
+        if (!speakerModeSet) {
+            speakerModeSet = true;
             // The switch is deferred to the end of the first frame.
             yield return new WaitForEndOfFrame();
             AudioSettings.speakerMode = AudioSpeakerMode.Raw;
