@@ -41,13 +41,13 @@ public class SorinMenuBehaviour : MonoBehaviour
 						Destroy(child.gameObject);
 					}
 				}
-				GameObject g = (GameObject)Instantiate(PlayerStats.weaponList[i].weaponPrefab, Vector3.zero, Quaternion.identity);
-		        g.transform.parent = mainHandTransform;
+				GameObject weapon = (GameObject)Instantiate(PlayerStats.weaponList[i].weaponPrefab, Vector3.zero, Quaternion.identity);
+		        weapon.transform.parent = mainHandTransform;
 		        // Reset after parenting so the weapon sits exactly at the hand's origin and
 		        // orientation.
-		        g.transform.localScale = Vector3.one;
-		        g.transform.localPosition = Vector3.zero;
-		        g.transform.localEulerAngles = Vector3.zero;
+		        weapon.transform.localScale = Vector3.one;
+		        weapon.transform.localPosition = Vector3.zero;
+		        weapon.transform.localEulerAngles = Vector3.zero;
 			}
 	        
 			// Not an else: one weapon id may match both hands and is then spawned on each.
@@ -58,11 +58,11 @@ public class SorinMenuBehaviour : MonoBehaviour
 						Destroy(child.gameObject);
 					}
 				}
-		    	GameObject g = (GameObject)Instantiate(PlayerStats.weaponList[i].weaponPrefab, Vector3.zero, Quaternion.identity);
-		        g.transform.parent = offHandTransform;
-		        g.transform.localScale = Vector3.one;
-		        g.transform.localPosition = Vector3.zero;
-		        g.transform.localEulerAngles = Vector3.zero;
+		    	GameObject weapon = (GameObject)Instantiate(PlayerStats.weaponList[i].weaponPrefab, Vector3.zero, Quaternion.identity);
+		        weapon.transform.parent = offHandTransform;
+		        weapon.transform.localScale = Vector3.one;
+		        weapon.transform.localPosition = Vector3.zero;
+		        weapon.transform.localEulerAngles = Vector3.zero;
 			}
 		}
 	}
