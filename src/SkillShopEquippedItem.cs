@@ -123,11 +123,11 @@ public class SkillShopEquippedItem : MonoBehaviour {
 		// A special-effect text longer than 30 characters is split once, at the last space within
 		// its first 30 characters. Any later part stays on the second line unwrapped.
 		if(LanguageDictionary.stringValues[ PlayerStats.skillList[number].specialEffects ].Length > 30 && LanguageDictionary.stringValues[ PlayerStats.skillList[number].specialEffects ].LastIndexOf(" ", 29) >= 0){
-			string testbreakded = LanguageDictionary.stringValues[ PlayerStats.skillList[number].specialEffects ].Substring(0,30);
-			string breakded = testbreakded.Substring(0,testbreakded.LastIndexOf(" "));
-			string remaining = LanguageDictionary.stringValues[ PlayerStats.skillList[number].specialEffects ].Substring(breakded.Length+1,LanguageDictionary.stringValues[ PlayerStats.skillList[number].specialEffects ].Length-1-breakded.Length);
-			breakded += "\n" + remaining;
-			skillSpecial.text = breakded;
+			string prefix = LanguageDictionary.stringValues[ PlayerStats.skillList[number].specialEffects ].Substring(0,30);
+			string finalText = prefix.Substring(0,prefix.LastIndexOf(" "));
+			string remaining = LanguageDictionary.stringValues[ PlayerStats.skillList[number].specialEffects ].Substring(finalText.Length+1,LanguageDictionary.stringValues[ PlayerStats.skillList[number].specialEffects ].Length-1-finalText.Length);
+			finalText += "\n" + remaining;
+			skillSpecial.text = finalText;
 		}
 		else{
 			skillSpecial.text = LanguageDictionary.stringValues[ PlayerStats.skillList[number].specialEffects ];

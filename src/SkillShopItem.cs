@@ -55,11 +55,11 @@ public class SkillShopItem : MonoBehaviour
 		// gives 25 characters, a newline, then the remaining 14. With no space there it stays whole.
 		if(LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Length > 30 && LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].LastIndexOf(" ", 29) >= 0)
 		{
-			string thisThing = LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Substring(0, 30);
-			string finalText = thisThing.Substring(0, thisThing.LastIndexOf(" "));
-			string thisLastThing = LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Substring(finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Length - finalText.Length - 1);
+			string prefix = LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Substring(0, 30);
+			string finalText = prefix.Substring(0, prefix.LastIndexOf(" "));
+			string remaining = LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Substring(finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[itemNumber].specialEffects].Length - finalText.Length - 1);
 			
-			finalText += "\n" + thisLastThing;
+			finalText += "\n" + remaining;
 			
 			itemSpecial.text = finalText;
 		}

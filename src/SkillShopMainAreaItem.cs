@@ -148,11 +148,11 @@ public class SkillShopMainAreaItem : MonoBehaviour
 		// Uses the same split as the shop card, but at 22 characters.
 		if(LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].LastIndexOf(" ", 21) >= 0)
 		{
-			string thisThing = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(0, 22);
-			string finalText = thisThing.Substring(0, thisThing.LastIndexOf(" "));
-			string thisLastThing = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length - finalText.Length - 1);
+			string prefix = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(0, 22);
+			string finalText = prefix.Substring(0, prefix.LastIndexOf(" "));
+			string remaining = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length - finalText.Length - 1);
 			
-			finalText += "\n" + thisLastThing;
+			finalText += "\n" + remaining;
 			
 			skillSpecial.text = finalText;
 		}

@@ -45,11 +45,11 @@ public class SkillShopUpgradeWindowBehaviour : MonoBehaviour
 		
 		if(LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].LastIndexOf(" ", 21) >= 0)
 		{
-			string thisThing = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(0, 22);
-			string finalText = thisThing.Substring(0, thisThing.LastIndexOf(" "));
-			string thisLastThing = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length - finalText.Length - 1);
+			string prefix = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(0, 22);
+			string finalText = prefix.Substring(0, prefix.LastIndexOf(" "));
+			string remaining = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length - finalText.Length - 1);
 			
-			finalText += "\n" + thisLastThing;
+			finalText += "\n" + remaining;
 			
 			currentSkillSpecial.text = finalText;
 		}
@@ -81,11 +81,11 @@ public class SkillShopUpgradeWindowBehaviour : MonoBehaviour
 		
 		if(LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].LastIndexOf(" ", 21) >= 0)
 		{
-			string thisThing = LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].Substring(0, 22);
-			string finalText = thisThing.Substring(0, thisThing.LastIndexOf(" "));
-			string thisLastThing = LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].Substring(finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].Length - finalText.Length - 1);
+			string prefix = LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].Substring(0, 22);
+			string finalText = prefix.Substring(0, prefix.LastIndexOf(" "));
+			string remaining = LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].Substring(finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[upgradedSkillNumber].specialEffects].Length - finalText.Length - 1);
 			
-			finalText += "\n" + thisLastThing;
+			finalText += "\n" + remaining;
 			
 			upgradedSkillSpecial.text = finalText;
 		}
