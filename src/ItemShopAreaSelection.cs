@@ -8,32 +8,32 @@ public class ItemShopAreaSelection : MonoBehaviour
 	void OnMouseDown()
 	{
 		SoundManager.PlaySound(SoundManager.clipGenericClick, transform);
-		string listCenter = null;
+		string populateMessage = null;
 		// Checked in this order, so a name holding several keywords takes the first match.
 		if(name.Contains("Coins"))
 		{
-			listCenter = "PopulateCoins";
+			populateMessage = "PopulateCoins";
 		}
 		else if(name.Contains("Melee"))
 		{
-			listCenter = "PopulateMeleeWeapons";
+			populateMessage = "PopulateMeleeWeapons";
 		}
 		else if(name.Contains("Magic"))
 		{
-			listCenter = "PopulateMagicWeapons";
+			populateMessage = "PopulateMagicWeapons";
 		}
 		else if(name.Contains("Potions"))
 		{
-			listCenter = "PopulatePotions";
+			populateMessage = "PopulatePotions";
 		}
 		else if(name.Contains("Add"))
 		{
-			listCenter = "PopulateAdd";
+			populateMessage = "PopulateAdd";
 		}
-		if(listCenter != null)
+		if(populateMessage != null)
 		{
 			// True is passed as the single argument of the populate message.
-			transform.parent.SendMessage(listCenter, true, SendMessageOptions.DontRequireReceiver);
+			transform.parent.SendMessage(populateMessage, true, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
