@@ -20,8 +20,8 @@ public void PlayAnimation(string achievementText, Texture2D achievementIcon, flo
 	achString.text = LanguageDictionary.stringValues[achievementText];
 	achIcon.material.mainTexture = achievementIcon;
 	// Plural suffix unless points are exactly 1.
-	string s = achievementPoints != 1.0f ? "s" : string.Empty;
-	strBuilder.AppendFormat(LanguageDictionary.stringValues["medals-value-earned"], achievementPoints.ToString (), s);
+	string pluralSuffix = achievementPoints != 1.0f ? "s" : string.Empty;
+	strBuilder.AppendFormat(LanguageDictionary.stringValues["medals-value-earned"], achievementPoints.ToString (), pluralSuffix);
 	achPoints.text = strBuilder.ToString();
 	animation.Play("movement");
 }

@@ -89,9 +89,9 @@ void Start()
 	strBuilder.AppendFormat(LanguageDictionary.stringValues["medals-earned-word"], earnedPoints.ToString (), totalPoints.ToString ());
 	diamondsEarned.text = strBuilder.ToString();
 
-	StringBuilder strBuilder2 = new StringBuilder();
-	strBuilder2.AppendFormat(LanguageDictionary.stringValues["medals-unlocked-word"], earnedAcheivements.ToString(), totalItens.ToString ());
-	achievementsEarned.text = strBuilder2.ToString();
+	StringBuilder unlockedBuilder = new StringBuilder();
+	unlockedBuilder.AppendFormat(LanguageDictionary.stringValues["medals-unlocked-word"], earnedAcheivements.ToString(), totalItens.ToString ());
+	achievementsEarned.text = unlockedBuilder.ToString();
 }
 
 /// <summary>
@@ -155,15 +155,15 @@ void FillInfos(AchievementItemHandler achievHandler, string text, float points, 
 	// Text
 	achievHandler.description.text = LanguageDictionary.stringValues[text];
 	// Points
-	string s = points != 1.0f ? "s" : string.Empty;
+	string pluralSuffix = points != 1.0f ? "s" : string.Empty;
 
 	if(unlocked)
 	{
-		strBuilder.AppendFormat(LanguageDictionary.stringValues["medals-value-earned"], points.ToString (), s);
+		strBuilder.AppendFormat(LanguageDictionary.stringValues["medals-value-earned"], points.ToString (), pluralSuffix);
 	}
 	else
 	{
-		strBuilder.AppendFormat(LanguageDictionary.stringValues["medals-value-worth"], points.ToString (), s);
+		strBuilder.AppendFormat(LanguageDictionary.stringValues["medals-value-worth"], points.ToString (), pluralSuffix);
 	}
 	
 	achievHandler.points.text = strBuilder.ToString();
