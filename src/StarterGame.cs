@@ -38,8 +38,7 @@ public class StarterGame : MonoBehaviour
 		MobileGlobal.pausedGame = false;
 		MobileGlobal.monstersAlive = 0;
 		MobileGlobal.monstersKilled = 0;
-		int matadosRandom = 10;
-		MobileGlobal.monstersLimit = matadosRandom;
+		MobileGlobal.monstersLimit = 10;
 		MobileGlobal.loading = false;
 		MobileGlobal.levelLost = false;
 		MobileGlobal.levelFinished = false;
