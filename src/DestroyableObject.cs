@@ -15,12 +15,12 @@ public class DestroyableObject : MonoBehaviour {
 	}
 	
 	private void PlayDestroy() {
-		GameObject aux = Instantiate(destroyedPrefab, myTransform.position, myTransform.rotation) as GameObject;
+		GameObject debris = Instantiate(destroyedPrefab, myTransform.position, myTransform.rotation) as GameObject;
 		// Briefly parenting with unit local scale gives the debris this object's world scale.
-		aux.transform.parent = myTransform;
-		aux.transform.localScale = Vector3.one;
-		aux.transform.parent = null;
-		foreach(Transform child in aux.transform) {
+		debris.transform.parent = myTransform;
+		debris.transform.localScale = Vector3.one;
+		debris.transform.parent = null;
+		foreach(Transform child in debris.transform) {
 			// Integer Random.Range excludes the max, so offsets run -4 to 3.
 			if(child.rigidbody) child.rigidbody.AddExplosionForce(1000f, myTransform.position + new Vector3(Random.Range(-4, 4), Random.Range(-4, 4), Random.Range(-4, 4)), 20f);
 		}
