@@ -59,14 +59,14 @@ public class GameObjectPool : MonoBehaviour {
 	public void PrePopulate(int count){
 		// All objects are created first and returned after, so each Spawn creates a new instance
 		// instead of reusing one just pushed.
-		GameObject[] array_temp = new GameObject[count];
+		GameObject[] spawned = new GameObject[count];
 		for(int i = 0; i < count; i++){
-			array_temp[i] = Spawn(Vector3.zero, Quaternion.identity);
-			SetActive(array_temp[i], false);
+			spawned[i] = Spawn(Vector3.zero, Quaternion.identity);
+			SetActive(spawned[i], false);
 		}
 	
 		for(int i = 0; i < count; i++){
-			Unspawn(array_temp[i]);
+			Unspawn(spawned[i]);
 		}
 	}
 	
