@@ -38,8 +38,7 @@ public class BeeMageStateMachine : BasicStateMachine
 	/// </summary>
 	void Start () 
 	{
-		// Looping flight sound; KillingBlow destroys the LoopUntilToldTo child, which this call
-		// appears to create.
+		// Looping flight sound; KillingBlow destroys the LoopUntilToldTo child this call creates.
 		SoundManager.PlaySound(clipFlyingLoop,myTransform,true);
 		damageDealer = MobileGlobal.damageColliderNPC;	
 		beeMageAnimator = GetComponent<BeeMageAnimator>();

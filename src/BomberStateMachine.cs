@@ -34,7 +34,7 @@ public class BomberStateMachine : BasicStateMachine
 	{
 		damageCollider = MobileGlobal.damageColliderNPC;
 		bomberAnimator = GetComponent<BomberAnimator>();
-		// A negative chance presumably disables taunting.
+		// A negative chance disables taunting.
 		tauntChance = -1;
 		// A single preattached source is reused so repeated attacks never stack the sound.
 		attackSource = SoundManager.AttachAudioSources(clipAttack, myTransform, 1);

@@ -76,7 +76,7 @@ public class ColumbusBoltBehaviour : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (waitTime);
 		if (collider) {
-			SoundManager.PlaySound (boltBurst, myTransform);	// Use SoundManager
+			SoundManager.PlaySound (boltBurst, myTransform);
 			Destroy (collider);	// Prevent retrigger.
 			// Detached so the trail keeps fading after the bolt is gone.
 			trailRenderer.transform.parent = null;
