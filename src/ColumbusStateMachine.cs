@@ -88,7 +88,7 @@ public class ColumbusStateMachine : BossStateMachine {
 					break;
 				}
 			}
-			StartCoroutine(SummonFirestorm(animation["attackBlinkIn"].length+animation["attackBlinkOut"].length+animation["attackBlizzardReady"].length));
+			StartCoroutine(SummonBlizzard(animation["attackBlinkIn"].length+animation["attackBlinkOut"].length+animation["attackBlizzardReady"].length));
 			break;
 		case 3:
 			StartCoroutine(columbusAnimator.PlayAttackTired(timeTired));
@@ -102,10 +102,9 @@ public class ColumbusStateMachine : BossStateMachine {
 	
 	private IEnumerator BlinkToTarget (float waitTime) {
 		yield return new WaitForSeconds(waitTime);
-		int tempNumber = Random.Range(0, boltBlinkPoints.Length);
+		int blinkIndex = Random.Range(0, boltBlinkPoints.Length);
 		// Keeps the boss's current height and takes only x and z from the chosen blink point.
-		Vector3 tempPos = new Vector3(boltBlinkPoints[tempNumber].position.x, myTransform.position.y, boltBlinkPoints[tempNumber].position.z);
-		myTransform.position = tempPos;
+		myTransform.position = new Vector3(boltBlinkPoints[blinkIndex].position.x, myTransform.position.y, boltBlinkPoints[blinkIndex].position.z);
 	}
 	
 	private IEnumerator BlinkToCenter (float waitTime) {
@@ -148,7 +147,7 @@ public class ColumbusStateMachine : BossStateMachine {
 		Instantiate(summonMinionPrefab, summonSpot.position, Quaternion.identity);
 	}
 	
-	private IEnumerator SummonFirestorm (float waitTime) {
+	private IEnumerator SummonBlizzard (float waitTime) {
 		yield return new WaitForSeconds(waitTime);
 		float tempAngle = Random.Range(0f, 360f);
 		// Spawns two blizzards facing opposite ways, 180 degrees apart, from a random starting
