@@ -26,7 +26,7 @@ public class OlinadStateMachine : BossStateMachine {
 	public float summonInterval;
 	public GroundChecker[] summonSpots;
 	private GroundChecker[] summonSpotsAvailable;
-	private int totalLength;
+	private int spotsLeft;
 	
 	// Shooting attack
 	public GameObject arrowPrefab;
@@ -80,7 +80,7 @@ public class OlinadStateMachine : BossStateMachine {
 			// attack; the byte index limits this to 255 spots.
 			for (byte i = 0; i < summonSpotsAvailable.Length; i ++)
 				summonSpotsAvailable[i] = summonSpots[i];
-			totalLength = summonSpotsAvailable.Length;
+			spotsLeft = summonSpotsAvailable.Length;
 			
 			StartCoroutine(olinadAnimator.PlayAttackSummon(timeSummoning));
 			// Aura and minions start only once the ambushSummon clip has played through, then
@@ -162,24 +162,24 @@ public class OlinadStateMachine : BossStateMachine {
 		// Vector3.zero marks "no spot chosen yet"; Vector3.one is only a value to leave the loop
 		// once every spot is used.
 		while (tempPosition == Vector3.zero) {
-			int tempNumber = Random.Range(0, summonSpotsAvailable.Length);
-			if (summonSpotsAvailable[tempNumber] != null) {
-				if (summonSpotsAvailable[tempNumber].grounded) {
-					tempPosition = summonSpotsAvailable[tempNumber].transform.position;
+			int spotIndex = Random.Range(0, summonSpotsAvailable.Length);
+			if (summonSpotsAvailable[spotIndex] != null) {
+				if (summonSpotsAvailable[spotIndex].grounded) {
+					tempPosition = summonSpotsAvailable[spotIndex].transform.position;
 					Instantiate(minionPrefab, tempPosition, Quaternion.identity);
 				}
 				// Nulls and counts down every spot that is picked, grounded or not, so no spot is
-				// picked twice in one attack and totalLength reaching 0 ends the search.
-				summonSpotsAvailable[tempNumber] = null;
-				totalLength--;
-				if (totalLength == 0)
+				// picked twice in one attack and spotsLeft reaching 0 ends the search.
+				summonSpotsAvailable[spotIndex] = null;
+				spotsLeft--;
+				if (spotsLeft == 0)
 					tempPosition = Vector3.one;
 			}
 		}
 		
 		// Stops when summoning ends, when the spots run out or when the global monster limit is
 		// reached.
-		if (summoning && totalLength > 0 && MobileGlobal.monstersAlive < MobileGlobal.monstersLimit)
+		if (summoning && spotsLeft > 0 && MobileGlobal.monstersAlive < MobileGlobal.monstersLimit)
 			StartCoroutine(SummonMonster(summonInterval));
 	}
 

@@ -43,7 +43,7 @@ public class SmithsonStateMachine : BossStateMachine
 	public GameObject summonAuraPrefab;
 	public GroundChecker[] summonSpots;
 	private GroundChecker[] summonSpotsAvailable;
-	private int summonTotalLength;
+	private int summonSpotsLeft;
 	[HideInInspector] public bool summoning;
 	
 	//SHOCKWAVE
@@ -112,7 +112,7 @@ public class SmithsonStateMachine : BossStateMachine
 					summonSpotsAvailable[i] = summonSpots[i];
 				}
 				// Counts down once per non-null spot tried; reaching zero ends the summon loop.
-				summonTotalLength = summonSpotsAvailable.Length;
+				summonSpotsLeft = summonSpotsAvailable.Length;
 				StartCoroutine(smithsonAnimator.PlayAttackSummon(summoningTime));
 				StartCoroutine(SummonAura(animation["attackSummoning"].length));
 				StartCoroutine(SummonMonster(animation["attackSummoning"].length));
@@ -263,17 +263,17 @@ public class SmithsonStateMachine : BossStateMachine
 		Vector3 tempPosition = Vector3.zero;
 		while (tempPosition == Vector3.zero)
 		{
-			int tempNumber = Random.Range(0, summonSpotsAvailable.Length);
-			if (summonSpotsAvailable[tempNumber] != null)
+			int spotIndex = Random.Range(0, summonSpotsAvailable.Length);
+			if (summonSpotsAvailable[spotIndex] != null)
 			{
-				if (summonSpotsAvailable[tempNumber].grounded)
+				if (summonSpotsAvailable[spotIndex].grounded)
 				{
-					tempPosition = summonSpotsAvailable[tempNumber].transform.position;
+					tempPosition = summonSpotsAvailable[spotIndex].transform.position;
 					Instantiate(summonMinionPrefab, tempPosition, Quaternion.identity);
 				}
-				summonSpotsAvailable[tempNumber] = null;
-				summonTotalLength -= 1;
-				if (summonTotalLength == 0)
+				summonSpotsAvailable[spotIndex] = null;
+				summonSpotsLeft -= 1;
+				if (summonSpotsLeft == 0)
 				{
 					tempPosition = Vector3.one;
 				}
@@ -284,7 +284,7 @@ public class SmithsonStateMachine : BossStateMachine
 		
 		// Another minion is queued only while summoning lasts, spots remain and the global monster
 		// cap is not reached.
-		if (summoning && summonTotalLength > 0 && MobileGlobal.monstersAlive < MobileGlobal.monstersLimit)
+		if (summoning && summonSpotsLeft > 0 && MobileGlobal.monstersAlive < MobileGlobal.monstersLimit)
 		{
 			StartCoroutine(SummonMonster( summonInterval));
 		}
