@@ -102,11 +102,11 @@ public class TutorialSkillSelectedShop : MonoBehaviour
 				// after the space.
 				if( LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].LastIndexOf(" ", 21) >= 0 )
 				{
-					string bleh = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(0, 22);
-					string bleh2 = bleh.Substring(0, bleh.LastIndexOf(" "));
-					string other = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring( bleh2.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length - bleh2.Length - 1 );
-					bleh2 = bleh2 + "\n" + other;
-					skillSpecial.text = bleh2;
+					string firstChars = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(0, 22);
+					string finalText = firstChars.Substring(0, firstChars.LastIndexOf(" "));
+					string remaining = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring( finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length - finalText.Length - 1 );
+					finalText = finalText + "\n" + remaining;
+					skillSpecial.text = finalText;
 				}
 				else
 					skillSpecial.text = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects];
