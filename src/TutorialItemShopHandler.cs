@@ -206,139 +206,139 @@ public class TutorialItemShopHandler : MonoBehaviour
 	{
 		GameObject createdItem;
 		createdItem = (GameObject)(Instantiate(weaponItemPrefab));
-		TutorialItemShopItemWeaponBehaviour itemColor = createdItem.GetComponent<TutorialItemShopItemWeaponBehaviour>();
+		TutorialItemShopItemWeaponBehaviour itemBehaviour = createdItem.GetComponent<TutorialItemShopItemWeaponBehaviour>();
 		
-		itemColor.itemLevelRequired.text = "Lv." + possibleWeapons[index].levelRequired.ToString();
+		itemBehaviour.itemLevelRequired.text = "Lv." + possibleWeapons[index].levelRequired.ToString();
 		
 		if (possibleWeapons[index].levelRequired > PlayerStats.playerLevel)
 		{
-			itemColor.itemBuyGold.SetActiveRecursively(false);
-			itemColor.itemBuyDiamond.SetActiveRecursively(false);
-			itemColor.itemEquip.SetActiveRecursively(false);
-			itemColor.itemEquipped.SetActiveRecursively(false);
-			itemColor.itemLevelTooLow.SetActiveRecursively(true);
+			itemBehaviour.itemBuyGold.SetActiveRecursively(false);
+			itemBehaviour.itemBuyDiamond.SetActiveRecursively(false);
+			itemBehaviour.itemEquip.SetActiveRecursively(false);
+			itemBehaviour.itemEquipped.SetActiveRecursively(false);
+			itemBehaviour.itemLevelTooLow.SetActiveRecursively(true);
 			
-			itemColor.itemPriceGoldLowLevel.text = possibleWeapons[index].priceGold.ToString();
-			itemColor.itemPriceDiamondLowLevel.text = possibleWeapons[index].priceMoney.ToString();
+			itemBehaviour.itemPriceGoldLowLevel.text = possibleWeapons[index].priceGold.ToString();
+			itemBehaviour.itemPriceDiamondLowLevel.text = possibleWeapons[index].priceMoney.ToString();
 		}
 		else
 		{
-			itemColor.itemLevelTooLow.SetActiveRecursively(false);
+			itemBehaviour.itemLevelTooLow.SetActiveRecursively(false);
 			
 			if (possibleWeapons[index].bought)
 			{
-				itemColor.itemBuyGold.SetActiveRecursively(false);
-				itemColor.itemBuyDiamond.SetActiveRecursively(false);
+				itemBehaviour.itemBuyGold.SetActiveRecursively(false);
+				itemBehaviour.itemBuyDiamond.SetActiveRecursively(false);
 				// A weapon counts as equipped if it sits in either hand slot.
 				if (possibleWeapons[index].weaponId == PlayerStats.mainHandWeapon || possibleWeapons[index].weaponId == PlayerStats.offHandWeapon)
 				{
-					itemColor.itemEquip.SetActiveRecursively(false);
-					itemColor.itemEquipped.SetActiveRecursively(true);
+					itemBehaviour.itemEquip.SetActiveRecursively(false);
+					itemBehaviour.itemEquipped.SetActiveRecursively(true);
 				}
 				else
 				{
-					itemColor.itemEquipped.SetActiveRecursively(false);
-					itemColor.itemEquip.SetActiveRecursively(true);
+					itemBehaviour.itemEquipped.SetActiveRecursively(false);
+					itemBehaviour.itemEquip.SetActiveRecursively(true);
 				}
 			}
 			else
 			{
-				itemColor.itemEquip.SetActiveRecursively(false);
-				itemColor.itemEquipped.SetActiveRecursively(false);
-				itemColor.itemBuyGold.SetActiveRecursively(true);
-				itemColor.itemBuyDiamond.SetActiveRecursively(true);
+				itemBehaviour.itemEquip.SetActiveRecursively(false);
+				itemBehaviour.itemEquipped.SetActiveRecursively(false);
+				itemBehaviour.itemBuyGold.SetActiveRecursively(true);
+				itemBehaviour.itemBuyDiamond.SetActiveRecursively(true);
 				
-				itemColor.itemPriceGold.text = possibleWeapons[index].priceGold.ToString();
-				itemColor.itemPriceDiamond.text = possibleWeapons[index].priceMoney.ToString();
+				itemBehaviour.itemPriceGold.text = possibleWeapons[index].priceGold.ToString();
+				itemBehaviour.itemPriceDiamond.text = possibleWeapons[index].priceMoney.ToString();
 				
 				if (possibleWeapons[index].priceGold > PlayerStats.gold)
 				{
-					itemColor.itemBuyGoldRenderer.material.mainTexture = redBuyGoldButton;
+					itemBehaviour.itemBuyGoldRenderer.material.mainTexture = redBuyGoldButton;
 				}
 				
 				if (possibleWeapons[index].priceMoney > PlayerStats.diamond)
 				{
-					itemColor.itemBuyDiamondRenderer.material.mainTexture = redBuyDiamondButton;
+					itemBehaviour.itemBuyDiamondRenderer.material.mainTexture = redBuyDiamondButton;
 				}
 			}
 		}
 		
 		
-		itemColor.itemInfoContainer.SetActiveRecursively(false);
+		itemBehaviour.itemInfoContainer.SetActiveRecursively(false);
 		
-		itemColor.itemTitle.text = LanguageDictionary.stringValues[possibleWeapons[index].weaponId];
+		itemBehaviour.itemTitle.text = LanguageDictionary.stringValues[possibleWeapons[index].weaponId];
 		
 		if (possibleWeapons[index].mainHand)
 		{
-			itemColor.itemDamageModifier.text = "+" + possibleWeapons[index].meleeModifier.ToString("f1") + "%";
+			itemBehaviour.itemDamageModifier.text = "+" + possibleWeapons[index].meleeModifier.ToString("f1") + "%";
 			
 			// Green means better than the current hand's value, white equal, red worse; melee rows
 			// compare with melee stats and spell rows with spell stats.
 			if (possibleWeapons[index].meleeModifier > PlayerStats.meleeModifier)
 			{
-				itemColor.itemDamageModifier.renderer.material.color = new Color(0,1,0,1f);
+				itemBehaviour.itemDamageModifier.renderer.material.color = new Color(0,1,0,1f);
 			}
 			else if (possibleWeapons[index].meleeModifier == PlayerStats.meleeModifier)
 			{
-				itemColor.itemDamageModifier.renderer.material.color = new Color(1,1,1,1f);
+				itemBehaviour.itemDamageModifier.renderer.material.color = new Color(1,1,1,1f);
 			}
 			else
 			{
-				itemColor.itemDamageModifier.renderer.material.color = new Color(1,0,0,1f);
+				itemBehaviour.itemDamageModifier.renderer.material.color = new Color(1,0,0,1f);
 			}
 			
 			if (possibleWeapons[index].healthModifier > PlayerStats.healthModifierMelee)
 			{
-				itemColor.itemHealthModifier.renderer.material.color = new Color(0,1,0,1f);
+				itemBehaviour.itemHealthModifier.renderer.material.color = new Color(0,1,0,1f);
 			}
 			else if (possibleWeapons[index].healthModifier == PlayerStats.healthModifierMelee)
 			{
-				itemColor.itemHealthModifier.renderer.material.color = new Color(1,1,1,1f);
+				itemBehaviour.itemHealthModifier.renderer.material.color = new Color(1,1,1,1f);
 			}
 			else
 			{
-				itemColor.itemHealthModifier.renderer.material.color = new Color(1,0,0,1f);
+				itemBehaviour.itemHealthModifier.renderer.material.color = new Color(1,0,0,1f);
 			}
 		}
 		else
 		{
-			itemColor.itemDamageModifier.text = "+" + possibleWeapons[index].spellModifier.ToString("f1") + "%";
+			itemBehaviour.itemDamageModifier.text = "+" + possibleWeapons[index].spellModifier.ToString("f1") + "%";
 						
 			if (possibleWeapons[index].spellModifier > PlayerStats.spellModifier)
 			{
-				itemColor.itemDamageModifier.renderer.material.color = new Color(0,1,0,1f);
+				itemBehaviour.itemDamageModifier.renderer.material.color = new Color(0,1,0,1f);
 			}
 			else if (possibleWeapons[index].spellModifier == PlayerStats.spellModifier)
 			{
-				itemColor.itemDamageModifier.renderer.material.color = new Color(1,1,1,1f);
+				itemBehaviour.itemDamageModifier.renderer.material.color = new Color(1,1,1,1f);
 			}
 			else
 			{
-				itemColor.itemDamageModifier.renderer.material.color = new Color(1,0,0,1f);
+				itemBehaviour.itemDamageModifier.renderer.material.color = new Color(1,0,0,1f);
 			}
 			
 			if (possibleWeapons[index].healthModifier > PlayerStats.healthModifierSpell)
 			{
-				itemColor.itemHealthModifier.renderer.material.color = new Color(0,1,0,1f);
+				itemBehaviour.itemHealthModifier.renderer.material.color = new Color(0,1,0,1f);
 			}
 			else if (possibleWeapons[index].healthModifier == PlayerStats.healthModifierSpell)
 			{
-				itemColor.itemHealthModifier.renderer.material.color = new Color(1,1,1,1f);
+				itemBehaviour.itemHealthModifier.renderer.material.color = new Color(1,1,1,1f);
 			}
 			else
 			{
-				itemColor.itemHealthModifier.renderer.material.color = new Color(1,0,0,1f);
+				itemBehaviour.itemHealthModifier.renderer.material.color = new Color(1,0,0,1f);
 			}
 		}
 					
-		itemColor.itemHealthModifier.text = "+" + possibleWeapons[index].healthModifier.ToString();
+		itemBehaviour.itemHealthModifier.text = "+" + possibleWeapons[index].healthModifier.ToString();
 		
-		itemColor.itemDisplayImage.material.mainTexture = possibleWeapons[index].weaponIcon;
-		itemColor.itemTypeIcon.material.mainTexture = possibleWeapons[index].mainHand ? meleeWeaponIcon :  spellWeaponIcon;
+		itemBehaviour.itemDisplayImage.material.mainTexture = possibleWeapons[index].weaponIcon;
+		itemBehaviour.itemTypeIcon.material.mainTexture = possibleWeapons[index].mainHand ? meleeWeaponIcon :  spellWeaponIcon;
 		
-		itemColor.itemNumber = index;
-		itemColor.weaponId = possibleWeapons[index].weaponId;
-		itemColor.itemHandler = this;
+		itemBehaviour.itemNumber = index;
+		itemBehaviour.weaponId = possibleWeapons[index].weaponId;
+		itemBehaviour.itemHandler = this;
 		
 		createdItem.transform.parent = shopItens;
 		// Rows stack downward: the row at index 3 sits at y = -2.175.
