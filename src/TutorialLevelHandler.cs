@@ -12,7 +12,7 @@ public class TutorialLevelHandler : MonoBehaviour
     public GameObject tutorialBasicSoldier;
     public GameObject tutorialBasicLancer;
     
-    HealthHandler enemySoldierHealth;
+    HealthHandler enemyHealth;
     
     Transform[] spawnPoints;
     
@@ -21,11 +21,11 @@ public class TutorialLevelHandler : MonoBehaviour
         TutorialGlobal.currentStep = 0;
         
         System.Collections.Generic.List<Transform> tempSpawnPoints = new System.Collections.Generic.List<Transform>();
-        GameObject groundsList = GameObject.Find("Respawn-Areas-Desert");
-        foreach(Transform child in groundsList.transform)
+        GameObject respawnAreas = GameObject.Find("Respawn-Areas-Desert");
+        foreach(Transform child in respawnAreas.transform)
         {
             // The check excludes the parent transform itself.
-            if(child != groundsList.transform)
+            if(child != respawnAreas.transform)
             {
                 tempSpawnPoints.Add(child);
             }
@@ -92,10 +92,10 @@ public class TutorialLevelHandler : MonoBehaviour
     {
         GameObject enemySoldier = (GameObject)Instantiate(tutorialBasicSoldier, 
         spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-        enemySoldierHealth = enemySoldier.GetComponent<HealthHandler>();
+        enemyHealth = enemySoldier.GetComponent<HealthHandler>();
         
         // Checks once a second; health at or below zero ends the fight.
-        while(enemySoldierHealth.health > 0)
+        while(enemyHealth.health > 0)
             yield return new WaitForSeconds(1f);
         
         GoToNextStep();
@@ -103,11 +103,11 @@ public class TutorialLevelHandler : MonoBehaviour
     
     IEnumerator InstantiateEnemyLancer()
     {
-        GameObject enemySoldier = (GameObject)Instantiate(tutorialBasicLancer, 
+        GameObject enemyLancer = (GameObject)Instantiate(tutorialBasicLancer, 
         spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-        enemySoldierHealth = enemySoldier.GetComponent<HealthHandler>();
+        enemyHealth = enemyLancer.GetComponent<HealthHandler>();
         
-        while(enemySoldierHealth.health > 0)
+        while(enemyHealth.health > 0)
             yield return new WaitForSeconds(1f);
         
         GoToNextStep();
