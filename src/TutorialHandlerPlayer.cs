@@ -22,9 +22,9 @@ public class TutorialHandlerPlayer : MonoBehaviour {
             initialPosition = myTransform.position;
 			return;
 		}
-        float magnDist = (initialPosition - myTransform.position).sqrMagnitude;
+        float sqrDistance = (initialPosition - myTransform.position).sqrMagnitude;
 		// Compares squared lengths to skip a square root; a distance of 2 triggers above 4.
-		if( magnDist > tutorialMovementDistance * tutorialMovementDistance) {
+		if( sqrDistance > tutorialMovementDistance * tutorialMovementDistance) {
 			TutorialGlobal.tutorialLevelHandler.GoToNextStep();		
 		}
 	}
