@@ -40,7 +40,7 @@ public class CharacterHandler : MonoBehaviour
 		
 		healthHandler = GetComponent<HealthHandler>();
 		
-		Camera.main.GetComponent<Camera>().GetComponent<CameraSmoothFollow>().TargetTransform = transform;
+		Camera.main.GetComponent<CameraSmoothFollow>().TargetTransform = transform;
 		
 		GameObject.Find("GUICamera").GetComponent<InterfaceController>().healthHandler = healthHandler;
 		

@@ -141,11 +141,11 @@ public class TutorialSkillEquippedShop : MonoBehaviour
 			// there it stays whole.
 			if (LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].LastIndexOf(" ", 21) >= 0)
 			{
-				string aux = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(0, 22);
-				string testa = aux.Substring(0, aux.LastIndexOf(" "));
-				string corpo = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(testa.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length - testa.Length - 1);
-				testa = testa + "\n" + corpo;
-				skillSpecial.text = testa;
+				string prefix = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(0, 22);
+				string finalText = prefix.Substring(0, prefix.LastIndexOf(" "));
+				string remaining = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Substring(finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects].Length - finalText.Length - 1);
+				finalText = finalText + "\n" + remaining;
+				skillSpecial.text = finalText;
 			}
 			else
 			{

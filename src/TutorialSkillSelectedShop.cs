@@ -102,8 +102,8 @@ public class TutorialSkillSelectedShop : MonoBehaviour
 				// after the space.
 				if( LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length > 22 && LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].LastIndexOf(" ", 21) >= 0 )
 				{
-					string firstChars = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(0, 22);
-					string finalText = firstChars.Substring(0, firstChars.LastIndexOf(" "));
+					string prefix = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring(0, 22);
+					string finalText = prefix.Substring(0, prefix.LastIndexOf(" "));
 					string remaining = LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Substring( finalText.Length + 1, LanguageDictionary.stringValues[PlayerStats.skillList[skillNumber].specialEffects].Length - finalText.Length - 1 );
 					finalText = finalText + "\n" + remaining;
 					skillSpecial.text = finalText;
