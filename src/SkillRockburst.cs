@@ -15,7 +15,7 @@ public class SkillRockburst : CharacterSkillTemplateRanged{
 			yield return new WaitForSeconds(animation[animationName].length - 0.5f);
 			animation.Blend(animationName, 0.0f, 0.3f);
 			int tempMultiplier = 1;
-			float tempRadius = 0.0f;
+			float tempAngle = 0.0f;
 			SoundManager.PlaySound(audioClip, skillHandler.MyTransform);
 			for(int i = 0; i < ticks; i++){
 				GameObject tempProjectile = (GameObject)Instantiate(spellPrefab, skillHandler.PlaceholderSpellHandPos, Quaternion.identity);
@@ -26,13 +26,13 @@ public class SkillRockburst : CharacterSkillTemplateRanged{
 				tempDir.y = 0.0f;
 				// Angles alternate sides and widen every second shot: with radius 10 they run 0,
 				// 0, 10, -10, 20, -20 degrees.
-				tempDir = Quaternion.AngleAxis(tempRadius*tempMultiplier, Vector3.up)*tempDir;
+				tempDir = Quaternion.AngleAxis(tempAngle*tempMultiplier, Vector3.up)*tempDir;
 				projBehaviour.direction = tempDir.normalized;
 				projBehaviour.force = force;
 				projBehaviour.range = range;
 				tempMultiplier = -tempMultiplier;
 				if (tempMultiplier == -1){
-					tempRadius += radius;
+					tempAngle += radius;
 				}
 			}
 			StartCoroutine(FinishCooldown(cooldown));
