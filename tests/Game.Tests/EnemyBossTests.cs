@@ -37,7 +37,8 @@ public class EnemyBossTests : GameTest
 		return EngineHost.MakeAsset(go);
 	}
 
-	// A fighter with feet on a child, as enemies, minions and bosses have.
+	// A fighter whose body reaches down to the ground 3.35 below it, with feet on a child, as
+	// enemies, minions and bosses have.
 	static GameObject Body(string name, int layer, float health)
 	{
 		GameObject go = Part(name);
