@@ -26,6 +26,9 @@ public class BomberStateMachine : BasicStateMachine
 
 	//audio optimization
 	private AudioSource[]	attackSource;
+	
+	// Set while the bomber's own attack damages it, so its death adds no second explosion.
+	private bool					selfDestructing;
 
 	/// <summary>
 	/// Start function - variable setup
@@ -81,7 +84,9 @@ public class BomberStateMachine : BasicStateMachine
 		tempCollider.transform.localScale = new Vector3(colSizeSideway,3, colSizeForward);
 		
 		//Self destructs
+		selfDestructing = true;
 		gameObject.SendMessage("TakeDamage",damage,SendMessageOptions.DontRequireReceiver);
+		selfDestructing = false;
 	}
 
 	/// <summary>
@@ -92,8 +97,10 @@ public class BomberStateMachine : BasicStateMachine
 	{
 		//Spawns the explosion particles on death
 		base.KillingBlow();
-		// Death always spawns an explosion, so a bomber killed before attacking still bursts.
-		Instantiate(bomberParticle, 
+		// Death spawns an explosion, so a bomber killed before attacking still bursts; one that its
+		// own attack kills has burst there already.
+		if(!selfDestructing)
+			Instantiate(bomberParticle, 
 				particleTransform.position, 
 				particleTransform.rotation);		
 		MobileStats.bombersKilled ++;
