@@ -161,15 +161,15 @@ public class SkillShopMainAreaItem : MonoBehaviour
 			skillSpecial.text = LanguageDictionary.stringValues[PlayerStats.skillList[number].specialEffects];
 		}
 		
-		int j = PlayerStats.skillList[number].spellLevel;
-		for(int i=j; i<skillLevel.Length; i++)
+		int spellLevel = PlayerStats.skillList[number].spellLevel;
+		for(int i=spellLevel; i<skillLevel.Length; i++)
 		{
 			skillLevel[i].SetActiveRecursively(false);
 		}
 		
 		// Pips below spellLevel are switched on again, because the card can be refilled after an
 		// upgrade.
-		for(int i=0; i<j; i++)
+		for(int i=0; i<spellLevel; i++)
 		{
 			skillLevel[i].SetActiveRecursively(true);
 		}
