@@ -23,8 +23,7 @@ public class SkillMeteor : CharacterSkillTemplateRanged{
 			MeteorProjectileBehaviour projBehaviour = tempProjectile.GetComponent<MeteorProjectileBehaviour>();
 			projBehaviour.damage = damage;
 			projBehaviour.speed = speed;
-			Vector3 tempDir = position - tempProjectile.transform.position;
-			projBehaviour.direction = tempDir.normalized;
+			projBehaviour.direction = (position - tempProjectile.transform.position).normalized;
 			projBehaviour.force = force;
 			projBehaviour.radius = radius;
 			AssignCooldown();

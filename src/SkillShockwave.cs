@@ -60,7 +60,6 @@ public class SkillShockwave : CharacterSkillTemplateRanged{
 		targetPosition = initialPosition + (targetPosition - initialPosition).normalized*25.0f;
 		// Flattened to the start height so the bursts stay on the ground.
 		targetPosition.y = initialPosition.y; 
-		Vector3 tempPos = initialPosition + (targetPosition - initialPosition)*percent;
-		projectiles.Spawn(tempPos, Quaternion.identity);
+		projectiles.Spawn(initialPosition + (targetPosition - initialPosition)*percent, Quaternion.identity);
 	}
 }

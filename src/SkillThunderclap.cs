@@ -39,9 +39,9 @@ public class SkillThunderclap : CharacterSkillTemplate{
 		yield return new WaitForSeconds(waitTime);
 		// The damage object sits 3.35 below the handler position, at ground level.
 		GameObject tempCollider = (GameObject)Instantiate(spellPrefab, skillHandler.MyTransformPos+new Vector3(0.0f, -3.35f, 0.0f), skillHandler.MyTransform.rotation);
-		ThunderclapProjectileBehaviour dmgDealer = tempCollider.GetComponent<ThunderclapProjectileBehaviour>();
-		dmgDealer.damage = damage;
-		dmgDealer.force = force;
-		dmgDealer.radius = radius;
+		ThunderclapProjectileBehaviour projBehaviour = tempCollider.GetComponent<ThunderclapProjectileBehaviour>();
+		projBehaviour.damage = damage;
+		projBehaviour.force = force;
+		projBehaviour.radius = radius;
 	}
 }
