@@ -27,8 +27,7 @@ public class ArcherAnimator : BasicAnimator {
 	
 	public void PlayAttack () {
 		myAnimation.Blend(animNameAttack, 1, 0.1f);
-		// The attack unlocks halfway through the clip, which at speed 2 is a quarter of its raw
-		// length.
+		// At speed 2 the clip plays in half its raw length, so the attack unlocks when the clip ends.
 		StartCoroutine(UnlockAttack (animAttack.length*0.5f));
 	}
 	

@@ -62,9 +62,9 @@ public class BeeMageStateMachine : BasicStateMachine
 	{
 		base.AttackTarget();
 		//Calculates the distance away from the target
-		float tempDist =(targetTransform.position - myTransform.position).sqrMagnitude;
+		float sqrDistance =(targetTransform.position - myTransform.position).sqrMagnitude;
 		//Performs an AOE attack if the target is close and there is no short cooldown
-		if(tempDist < attackRangeMin * attackRangeMin && cooldownAoeTimer <= 0)
+		if(sqrDistance < attackRangeMin * attackRangeMin && cooldownAoeTimer <= 0)
 		{
 			//Plays Heavy animations, plays sounds, deals delayed damage
 			beeMageAnimator.PlayHeavyAttack();
@@ -134,11 +134,11 @@ public class BeeMageStateMachine : BasicStateMachine
 	{
 		yield return new WaitForSeconds(waitTime);
 		GameObject tempProjectile = (GameObject)Instantiate(beeMageProjectile,placeholderDamageProjectile.position,placeholderDamageProjectile.rotation);
-		BeeMageProjectileBehaviour projectBehaviour = tempProjectile.GetComponent<BeeMageProjectileBehaviour>();
-		projectBehaviour.damage = damage;
-		projectBehaviour.speed = speed;
-		projectBehaviour.direction = direction;
-		projectBehaviour.force = force;
+		BeeMageProjectileBehaviour projectileBehaviour = tempProjectile.GetComponent<BeeMageProjectileBehaviour>();
+		projectileBehaviour.damage = damage;
+		projectileBehaviour.speed = speed;
+		projectileBehaviour.direction = direction;
+		projectileBehaviour.force = force;
 	}	
 	
 	/// <summary>

@@ -57,13 +57,13 @@ public class EaterStateMachine : BasicStateMachine
 		{
 			yield return new WaitForSeconds(0.05f);
 			GameObject tempProjectile = (GameObject)Instantiate(eaterProjectile,placeholderDamageProjectile.position,placeholderDamageProjectile.rotation); 
-			EaterProjectileBehaviour projectBehaviour = tempProjectile.GetComponent<EaterProjectileBehaviour>();
-			projectBehaviour.damage = damage;
+			EaterProjectileBehaviour projectileBehaviour = tempProjectile.GetComponent<EaterProjectileBehaviour>();
+			projectileBehaviour.damage = damage;
 			// Each shot keeps 70% to 100% of the base speed.
-			projectBehaviour.speed = speed*Random.Range(0.7f,1.0f);
+			projectileBehaviour.speed = speed*Random.Range(0.7f,1.0f);
 			// The aim is scattered up to 3 units on X and Z around the target.
-			projectBehaviour.direction = ((targetTransform.position + new Vector3(Random.Range(-3f,3f),0,Random.Range(-3f,3f)))-placeholderDamageProjectile.position).normalized;
-			projectBehaviour.force = force;
+			projectileBehaviour.direction = ((targetTransform.position + new Vector3(Random.Range(-3f,3f),0,Random.Range(-3f,3f)))-placeholderDamageProjectile.position).normalized;
+			projectileBehaviour.force = force;
 		}
 	}	
 	

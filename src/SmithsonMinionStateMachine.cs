@@ -43,7 +43,7 @@ public class SmithsonMinionStateMachine : BasicStateMachine
         projectileBehaviour.targetPosition = targetPosition;
         projectileBehaviour.waitTime = waitTime;
         projectileBehaviour.force = force;
-        // The shooter's collider is handed over so the arrow can tell apart its own shooter.
+        // The shooter's collider is handed over, as the archer does.
         projectileBehaviour.shooterCollider = myCollider;
 
         if(tempArrow)
