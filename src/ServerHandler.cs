@@ -40,10 +40,8 @@ public class ServerHandler : MonoBehaviour {
 						MobileGlobal.guiCameraTransform.position + 
 						new Vector3(0,0,2), 
 						Quaternion.identity);
-			AsyncOperation asyncOp = null;
 			yield return new WaitForSeconds(0.5f); 
-			asyncOp = Application.LoadLevelAsync(sceneName);
-			yield return asyncOp;
+			yield return Application.LoadLevelAsync(sceneName);
 			
 			// Once its level has loaded, each peer reports back to the server.
 			networkView.RPC("LoadedLevel",RPCMode.Server);

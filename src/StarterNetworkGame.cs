@@ -18,7 +18,7 @@ public class StarterNetworkGame : MonoBehaviour {
 		
 		// The camera starts 20 units up and 20 back from the spawn point, then follows the spawned
 		// character.
-		GameObject.Find("MainCamera").transform.position = spawnPoints[randomIndex].transform.position + new Vector3(0f,20f,-20f);
+		GameObject.Find("MainCamera").transform.position = spawnPoints[randomIndex].position + new Vector3(0f,20f,-20f);
 		GameObject.Find("MainCamera").GetComponent<CameraSmoothFollow>().TargetTransform = instantiatedChar.transform;
 	}
 }

@@ -76,8 +76,8 @@ public class TutorialSkillShopItens : MonoBehaviour
 		
 		for( int c = 0; c < possibleItens.Count; c++ )
 		{
-			GameObject itemInstancePrefab = (GameObject) Instantiate( itemPrefab );
-			TutorialSkillShopItemBehaviour itemBehaviour = itemInstancePrefab.GetComponent<TutorialSkillShopItemBehaviour>();
+			GameObject item = (GameObject) Instantiate( itemPrefab );
+			TutorialSkillShopItemBehaviour itemBehaviour = item.GetComponent<TutorialSkillShopItemBehaviour>();
 			
 			itemBehaviour.levelRequired = possibleItens[c].levelRequired;
 			
@@ -90,12 +90,12 @@ public class TutorialSkillShopItens : MonoBehaviour
 			
 			itemBehaviour.areaHandler = areaHandler;
 			
-			itemInstancePrefab.transform.parent = myTransform;
+			item.transform.parent = myTransform;
 			
 			// Items sit in a row along local x, spaced by objectDistance.
-			itemInstancePrefab.transform.localPosition = new Vector3( areaHandler.objectDistance * c, 0, 0 );
-			itemInstancePrefab.transform.localEulerAngles = new Vector3( 0, 180, 0 );
-			itemInstancePrefab.transform.localScale = Vector3.one;
+			item.transform.localPosition = new Vector3( areaHandler.objectDistance * c, 0, 0 );
+			item.transform.localEulerAngles = new Vector3( 0, 180, 0 );
+			item.transform.localScale = Vector3.one;
 		}
 	}
 }
